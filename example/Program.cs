@@ -1,0 +1,18 @@
+// The host's part of the app: the engine would create the scene objects and call them; this program does that for
+// one job per command and prints what the screen holds. See README.md for the commands.
+using System;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		string command = args.Length > 0 ? args[0] : "";
+		switch (command)
+		{
+			case "flicker": FlickerDemo.Run(args); return 0;
+			default:
+				Console.WriteLine("usage: dotnet run --project example -- flicker");
+				return 1;
+		}
+	}
+}
