@@ -10,8 +10,10 @@ public static class Program
 		switch (command)
 		{
 			case "flicker": FlickerDemo.Run(args); return 0;
+			case "lesson": LessonDemo.Run(args); return 0;
+			case "read": ReadDemo.Run(args); return 0;
 			default:
-				Console.WriteLine("usage: dotnet run --project example -- flicker");
+				Console.WriteLine("usage: dotnet run --project example -- flicker | lesson [outfile] | read <scriptfile> [lazy]");
 				return 1;
 		}
 	}

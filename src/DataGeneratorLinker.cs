@@ -17,8 +17,8 @@ public class DataGeneratorLinker : System.Collections.Generic.List<DataGenerator
 	}
 
 	/// <summary>
-	/// Each generator gets the first page id of the one after it as its next page; the last one is
-	/// written out unresolved.
+	/// Each generator gets the first page id of the one after it as its next page and its own skip-to
+	/// id; the last one is written out unresolved.
 	/// </summary>
 	public bool link()
 	{
@@ -32,7 +32,7 @@ public class DataGeneratorLinker : System.Collections.Generic.List<DataGenerator
 			if (al == null) continue;
 			if (prevGen != null)
 			{
-				sb.Append(prevGen.symbol2real(al.getFirstPageid(), al.getSkiptoPageid()));
+				sb.Append(prevGen.symbol2real(al.getFirstPageid(), prevGen.getSkiptoPageid()));
 				sb.Append(DataGenerator.lineSeparator);
 			}
 			prevGen = al;

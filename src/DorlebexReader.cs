@@ -87,9 +87,11 @@ public class DorlebexReader
                 // line is pagename
 
                 endPage();
+                // The previous page's last tag is stored; it must not be added to this page too.
+                lastTagReader = null;
 
-                // Only the leading "[" is removed, so for "[intro]" the page name is "intro]".
-                string pageName = line.Substring(1, line.Length - 1);
+                // Both brackets are removed, so for "[intro]" the page name is "intro".
+                string pageName = line.Substring(1, line.Length - 2);
                 lastTagPage = new TagPage(pageName);
                 tagDorlebex.add(lastTagPage);
 

@@ -9,7 +9,7 @@ public class TagAutoNextPage : Tag
   private string pageid;
 
   /// <summary>
-  /// Seconds to wait before moving; the one-argument constructor sets 0.
+  /// Milliseconds to wait before moving; the one-argument constructor sets 0.
   /// </summary>
   private int delay;
 

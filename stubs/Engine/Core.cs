@@ -26,6 +26,8 @@ namespace UnityEngine
 
 		internal virtual void destroyNow() { destroyed = true; }
 
+		public static T FindObjectOfType<T>() where T : Object { return EngineHost.findObjectOfType<T>(); }
+
 		public override string ToString() { return name; }
 
 		// A destroyed object equals null, as in the engine.
@@ -241,6 +243,7 @@ namespace UnityEngine
 		public Transform parent { get; private set; }
 		public Vector3 localPosition = Vector3.zero;
 		public Vector3 localScale = new Vector3(1, 1, 1);
+		public Vector3 localEulerAngles = Vector3.zero;
 
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }

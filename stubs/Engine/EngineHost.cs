@@ -25,7 +25,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToList()) if (go.transform.parent == null) go.destroyNow();
-			objects.Clear(); toDestroy.Clear(); fading.Clear(); OpenedURLs.Clear(); Errors.Clear();
+			objects.Clear(); toDestroy.Clear(); fading.Clear(); OpenedURLs.Clear(); Errors.Clear(); Input.down = false;
 			Time.time = 0; Time.deltaTime = 0; frame = 0;
 		}
 
@@ -42,6 +42,13 @@ namespace UnityEngine
 			foreach (UI.Graphic g in fading.ToList()) g.fadeStep(deltaTime);
 			foreach (Object o in toDestroy.ToList()) o.destroyNow();
 			toDestroy.Clear();
+		}
+
+		// Puts the pointer at (x, y), pressed or not, for the frames that follow.
+		public static void Touch(float x, float y, bool down)
+		{
+			Input.mousePosition = new Vector3(x, y, 0);
+			Input.down = down;
 		}
 
 		// Runs frames of frameTime seconds until the given seconds have passed.
@@ -68,6 +75,11 @@ namespace UnityEngine
 		}
 
 		internal static void register(GameObject go) { objects.Add(go); }
+		// The first live component of type T on an active object, in creation order (Object.FindObjectOfType).
+		internal static T findObjectOfType<T>() where T : class
+		{
+			return objects.Where(o => !o.destroyed && o.activeInHierarchy).SelectMany(o => o.components).Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
+		}
 		internal static void unregister(GameObject go) { objects.Remove(go); }
 		internal static void destroyAtFrameEnd(Object o) { if (!toDestroy.Contains(o)) toDestroy.Add(o); }
 
@@ -165,5 +177,13 @@ namespace UnityEngine
 	{
 		public static float time;
 		public static float deltaTime;
+	}
+
+	// The pointer (one finger or the left mouse button), in screen units with y up; the host moves it with Touch.
+	public static class Input
+	{
+		internal static bool down;
+		public static Vector3 mousePosition { get; internal set; }
+		public static bool GetMouseButton(int button) { return button == 0 && down; }
 	}
 }

@@ -1,0 +1,27 @@
+/// <summary>
+/// A one-letter command for the screen, written as a COMMAND tag.
+/// </summary>
+public class TagCommand : Tag
+{
+	private string command;
+
+	public TagCommand(string command)
+	{
+		this.command = command;
+	}
+
+	public string getCommand() { return command; }
+
+	public override object clone()
+	{
+		TagCommand copy = new TagCommand(command);
+		copy.setID(ID);
+		copy.setBindID(bindID);
+		return copy;
+	}
+
+	public override bool isValid()
+	{
+		return command != null;
+	}
+}

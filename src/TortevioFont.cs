@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// One laid-out line of a TortevioString, in one colour.
+/// </summary>
+public class TortevioFont
+{
+	private string text;
+	private Color color;
+
+	public TortevioFont(string text, Color color)
+	{
+		this.text = text;
+		this.color = color;
+	}
+
+	public string getStringTrim() { return text.Trim(); }
+
+	public Color getJColor() { return color; }
+}
