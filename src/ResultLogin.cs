@@ -1,0 +1,9 @@
+/// <summary>
+/// A login result: a Google identity (ResultSaveLogin) or a group account (ResultLoginDorlebex).
+/// </summary>
+public interface ResultLogin
+{
+	bool isSucc();
+	string getCode();
+	string getMessage();
+}

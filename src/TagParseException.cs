@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// A tag TagUtils.getInside looked for is missing.
+/// </summary>
+public class TagParseException : Exception
+{
+	public TagParseException(string message) : base(message)
+	{
+	}
+}

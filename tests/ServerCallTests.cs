@@ -1,0 +1,135 @@
+using System.Collections.Generic;
+using DorlebexVoca.Manager;
+using UnityEngine;
+using Xunit;
+
+// Login replies and menu items from server results (issue 5); no server needed.
+public class ServerCallTests
+{
+	[Fact]
+	public void ParseLoginReadsTheOldReply()
+	{
+		ResultSaveLogin r = AppCommGoogle.parseLogin("<?xml version=\"1.0\"?>\n<xml><code>100</code><msg>OK</msg><useridx>77</useridx>"
+			+ "<username>Kim</username><is_teacher>Y</is_teacher><tktname>All pass</tktname><enddate>2027-01-31</enddate><leftday>12</leftday></xml>");
+		Assert.True(r.isSucc());
+		Assert.Equal(77, r.getUseridx());
+		Assert.Equal("Kim", r.getFullName());
+		Assert.True(r.isTeacher());
+		Assert.Equal("All pass", r.getTktName());
+		Assert.Equal("2027-01-31", r.getEndDate());
+		Assert.True(r.hasLeftDay());
+		Assert.Equal(12, r.getLeftDay());
+
+		// Optional elements missing: no period, not a teacher.
+		r = AppCommGoogle.parseLogin("<xml><code>100</code><msg>OK</msg><useridx>x</useridx></xml>");
+		Assert.True(r.isSucc());
+		Assert.Equal(0, r.getUseridx());
+		Assert.False(r.hasLeftDay());
+		Assert.False(r.isTeacher());
+		Assert.Null(r.getTktName());
+	}
+
+	[Fact]
+	public void ParseLoginErrorCodeGivesOnlyCodeAndMessage()
+	{
+		ResultSaveLogin r = AppCommGoogle.parseLogin("<xml><code>301</code><msg>Wrong password</msg><useridx>77</useridx></xml>");
+		Assert.False(r.isSucc());
+		Assert.Equal("301", r.getCode());
+		Assert.Equal("Wrong password", r.getMessage());
+		Assert.Null(r.getUseridx());
+
+		// Another success code is parsed in full, but only "100" is a successful login.
+		r = AppCommGoogle.parseLogin("<xml><code>110</code><msg>OK</msg><useridx>5</useridx></xml>");
+		Assert.Equal(5, r.getUseridx());
+		Assert.False(r.isSucc());
+	}
+
+	[Fact]
+	public void ParseLoginMissingElementGives502()
+	{
+		ResultSaveLogin r = AppCommGoogle.parseLogin("<xml><msg>OK</msg><useridx>77</useridx></xml>");
+		Assert.Equal("502", r.getCode());
+		Assert.Contains("<code>", r.getMessage());
+		Assert.Equal("502", AppCommGoogle.parseLogin("<code>100</code><msg>OK</msg>").getCode());
+		Assert.Equal("501", AppCommGoogle.parseLogin("  ").getCode());
+	}
+
+	const string REPLY = "<response><header><packet>M03</packet><error><code>100</code><message>OK</message></error></header>"
+		+ "<user><useridx>1001</useridx><name>Minji</name><icon>icon_03</icon><is_teacher>true</is_teacher><ssid>10.0.0.5:9100</ssid></user>"
+		+ "<coupons><couponinfo><coupon_cover_range>PART</coupon_cover_range><coupon><cpn_name>Part pass</cpn_name></coupon></couponinfo>"
+		+ "<couponinfo><coupon_cover_range>ALL</coupon_cover_range><coupon><cpn_name>All pass</cpn_name><cpn_enddate>2027-06-30</cpn_enddate>"
+		+ "<cpn_leftdat>40</cpn_leftdat></coupon></couponinfo></coupons></response>";
+
+	[Fact]
+	public void LoginReplyFillsTheM03HeaderAndTheMainScreen()
+	{
+		EngineHost.Reset();
+		ScreenMain main = new GameObject("main").AddComponent<ScreenMain>();
+		NewRequest request = new NewRequest(new M03Header("minji@example.com", "Minji K", "icon_01", "google"));
+		Assert.Contains("<email><![CDATA[minji@example.com]]></email>", request.toXml());
+		request.fromXml(REPLY);
+		ResultSaveLogin r = AppCommGoogle.parseLogin((UserHeader)request.header);
+		Assert.True(r.isSucc());
+		Assert.Equal(1001, r.getUseridx());
+		Assert.Equal("Minji", r.getCustomName());
+		Assert.Equal("icon_03", r.getIcon());
+		Assert.Equal("10.0.0.5:9100", r.getSSID());
+		Assert.Equal("All pass", r.getTktName());
+		Assert.Equal("2027-06-30", r.getEndDate());
+		Assert.Equal(40, r.getLeftDay());
+		Assert.True(GameData.is_teacher);
+		Assert.Equal(new List<string> { "Part pass ()", "All pass (2027-06-30)" }, main.Coupons);
+
+		GameMain.resultSaveLogin = r;
+		Assert.Equal(1001, GameData.getMember());
+		Assert.Equal("Minji", GameData.getName());
+		Assert.Equal("icon_03", GameData.getIcon());
+		GameMain.resultSaveLogin = null;
+		Assert.Equal(220, GameData.getMember());
+	}
+
+	[Fact]
+	public void ReplyOfAnotherPacketOrUnreadableIsNoLoginHeader()
+	{
+		NewRequest request = new NewRequest(new M03Header("a@example.com", "A", null, "none"));
+		request.fromXml(REPLY.Replace("M03", "C01"));
+		Assert.False(request.header is M03Header);
+		Assert.Equal("100", request.header.ServiceError.code);
+		request.fromXml("not xml");
+		Assert.Null(request.header.ServiceError);
+	}
+
+	[Fact]
+	public void MenuItemsFromCourseListWithReviewTest()
+	{
+		ResultCourse course = new ResultCourse(3, "Basic 1", "A", "1", default, default, "-3", 50, "B", "N",
+			new ResultDirectPart(12, 2, "B", "N", "ON", 0.5f, 4, false));
+		ResultMyCourse my = new ResultMyCourse(new ResultHeader("100", "OK"), new List<ResultCourse> { course },
+			new ResultActual("ON", 1, "B", 25), "raw");
+		List<MenuItem> items = my.toMenuItems(false);
+		Assert.Equal(2, items.Count);
+		Assert.Same(MenuType.COURSE, items[0].getMenuType());
+		Assert.Equal("12", items[0].getMenuKey().getValue());
+		Assert.Equal("Basic 1", items[0].getTitle());
+		Assert.Same(MenuType.ACTUALTEST, items[1].getMenuType());
+		Assert.Equal("10001", items[1].getMenuKey().getValue());
+
+		items = my.toMenuItems(true);
+		Assert.Same(MenuType.PARTLIST, items[0].getMenuType());
+		Assert.Equal("3", items[0].getMenuKey().getValue());
+
+		// No review words: the review item is null.
+		my = new ResultMyCourse(new ResultHeader("100", "OK"), null, new ResultActual("ON", 1, "B", 0), "raw");
+		Assert.Null(my.toMenuItems(false)[0]);
+		Assert.Equal(0, my.getActualTestCount());
+		Assert.True(new ResultMyCourse(new ResultHeader(" 201", "none"), "").hasNoCourse());
+	}
+
+	[Fact]
+	public void MenuKeyCleansYoutubeKeys()
+	{
+		Assert.Equal("dQw4w9WgXcQ", new MenuKey(" https://www.youtube.com/watch?v=dQw4w9WgXcQ&t=30 ", MenuType.YOUTUBE).getValue());
+		Assert.Equal("dQw4w9WgXcQ", new MenuKey("https://youtu.be/dQw4w9WgXcQ", MenuType.YOUTUBE).getValue());
+		Assert.Equal("https://youtu.be/x", new MenuKey("https://youtu.be/x ", MenuType.URL).getValue());
+	}
+}
