@@ -1,0 +1,7 @@
+/// <summary>
+/// Told when an effect ends.
+/// </summary>
+public interface JEffectListener
+{
+	bool onEffectStop(JEffect effect, string command);
+}

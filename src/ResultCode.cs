@@ -1,0 +1,8 @@
+/// <summary>
+/// Outcome of ImageComposeUtils.compose.
+/// </summary>
+public enum ResultCode
+{
+	COMPOSED,
+	ERROR
+}
