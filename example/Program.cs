@@ -13,9 +13,10 @@ public static class Program
 			case "lesson": LessonDemo.Run(args); return 0;
 			case "read": ReadDemo.Run(args); return 0;
 			case "login": case "grouplogin": case "purchase": case "saveid": case "showid": ServerDemo.Run(args); return 0;
+			case "learn": LearnDemo.Run(args); return 0;
 			case "slidemenu": SlideMenuDemo.Run(args); return 0;
 			default:
-				Console.WriteLine("usage: dotnet run --project example -- flicker | lesson [outfile] | read <scriptfile> [lazy]\n  | login <email> <name> [icon] | grouplogin <id> <password> | purchase <product> | saveid <id> | showid | slidemenu");
+				Console.WriteLine("usage: dotnet run --project example -- flicker | lesson [outfile] | read <scriptfile> [lazy] | learn [scriptfile]\n  | login <email> <name> [icon] | grouplogin <id> <password> | purchase <product> | saveid <id> | showid | slidemenu");
 				return 1;
 		}
 	}

@@ -250,8 +250,8 @@ public class TagImageObject : TagObject, JEffectListener
                 case "first":
                 {
                     Vector3 localPosition = this.Image.rectTransform.localPosition;
-                    // This moves the image directly, and the final SetLocalPosition below
-                    // overwrites localPosition, so the shift does not last past that call.
+                    // This moves the image within its object; the final SetLocalPosition below
+                    // moves the object, so the shift stays.
                     localPosition.y += 135;
                     this.Image.rectTransform.localPosition = localPosition;
                     break;

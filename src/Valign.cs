@@ -1,14 +1,14 @@
 namespace Libs
 {
 	/// <summary>
-	/// Vertical anchor of an item: the direction is +1 for TOP, 0 for MIDDLE, -1 for BOTTOM
-	/// (screen y grows upwards).
+	/// Vertical anchor of an item: the direction is -1 for TOP, 0 for MIDDLE, +1 for BOTTOM
+	/// (tag and screen y grow downwards, as Util.SetLocalPosition takes them).
 	/// </summary>
 	public class Valign
 	{
-		public static readonly Valign TOP = new Valign("TOP", 1);
+		public static readonly Valign TOP = new Valign("TOP", -1);
 		public static readonly Valign MIDDLE = new Valign("MIDDLE", 0);
-		public static readonly Valign BOTTOM = new Valign("BOTTOM", -1);
+		public static readonly Valign BOTTOM = new Valign("BOTTOM", 1);
 
 		private readonly string name;
 		private readonly int direction;
