@@ -18,7 +18,6 @@ public static class LessonDemo
 		linker.add(new BasicTestSubbeginGenerator(options, "Basic Test 2nd Round", 2, IsFirst.NO));
 		foreach (BasicWord word in words) linker.add(new BasicTestQuizGenerator(options, word, 2));
 		linker.add(new BasicTestRetryGenerator("basic_round_2"));
-		linker.add(new BasicTestEndGenerator(options, "Basic Test", "2 words"));
 		linker.add(new CloseGenerator(options));
 		string script = linker.toGen();
 		if (args.Length > 1) File.WriteAllText(args[1], script);

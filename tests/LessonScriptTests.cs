@@ -89,6 +89,7 @@ public class LessonScriptTests
 		linker.add(new BasicTestSubbeginGenerator(options, "Round 2", 2, IsFirst.NO));
 		foreach (BasicWord w in words) linker.add(new BasicTestQuizGenerator(options, w, 2));
 		linker.add(new BasicTestRetryGenerator("basic_round_2"));
+		linker.add(new BasicTestEndGenerator(options, "Basic Test", "2 words"));
 		linker.add(new CloseGenerator(options));
 		string script = linker.toGen();
 
@@ -115,6 +116,15 @@ public class LessonScriptTests
 		Assert.Contains("STOP_NEXT_PAGE guess&check_ahead,", script);
 		Assert.Single(Regex.Matches(script, @"\$PAGEID_"));
 		Assert.EndsWith("[guess&check_ahead]\r\nAUTO_NEXT_PAGE $PAGEID_NEXT_SYMBOL$,0\r\n\r\n", script);
+	}
+
+	[Fact]
+	public void ErrorPageStacksALongMessageAndGoesBack()
+	{
+		string script = new ErrorGenerator("The lesson could not be loaded: the server did not answer in time.").toGen();
+		Assert.Equal(new List<string> { "error" }, pages(script));
+		Assert.Equal(2, Regex.Matches(script, @"TEXT .*\r\n\tPOSITION 500,[56]00").Count);
+		assertLinked(script, "$back");
 	}
 
 	static MenuItem item(SubType type, string text)
