@@ -185,13 +185,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		public void StopCoroutine(Coroutine co)
-		{
-			if (co == null) return;
-			co.done = true;
-			coroutines.Remove(co);
-		}
-
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine co in coroutines) co.done = true;
@@ -264,13 +257,6 @@ namespace UnityEngine
 			parent.children.Add(this);
 		}
 
-		public void SetAsFirstSibling()
-		{
-			if (parent == null) return;
-			parent.children.Remove(this);
-			parent.children.Insert(0, this);
-		}
-
 		// A child by name, or a path of names split by '/'; null when missing.
 		public Transform Find(string path)
 		{
@@ -291,10 +277,5 @@ namespace UnityEngine
 		public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
 		public Vector2 offsetMin = Vector2.zero;
 		public Vector2 offsetMax = Vector2.zero;
-		public Vector2 anchoredPosition
-		{
-			get { return new Vector2(localPosition.x, localPosition.y); }
-			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-		}
 	}
 }

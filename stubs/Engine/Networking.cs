@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-	public class UploadHandler { internal byte[] data; internal string contentType; }
+	public class UploadHandler { internal byte[] data; }
 
 	public class UploadHandlerRaw : UploadHandler
 	{
@@ -17,7 +17,6 @@ namespace UnityEngine.Networking
 	public class DownloadHandler
 	{
 		internal byte[] bytes;
-		public byte[] data { get { return bytes; } }
 		public string text { get { return bytes == null ? null : Encoding.UTF8.GetString(bytes); } }
 	}
 
@@ -40,23 +39,11 @@ namespace UnityEngine.Networking
 		public DownloadHandler downloadHandler;
 		public Result result { get; private set; } = Result.InProgress;
 		public string error { get; private set; }
-		public long responseCode { get; private set; }
-		public bool isDone { get { return result != Result.InProgress; } }
 
 		public UnityWebRequest(string url, string method)
 		{
 			this.url = url;
 			message = new HttpRequestMessage(new HttpMethod(method), url);
-		}
-
-		// A POST of a url-encoded form body.
-		public static UnityWebRequest Post(string url, string postData)
-		{
-			return new UnityWebRequest(url, "POST")
-			{
-				uploadHandler = new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = "application/x-www-form-urlencoded" },
-				downloadHandler = new DownloadHandlerBuffer()
-			};
 		}
 
 		public void SetRequestHeader(string name, string value)
@@ -71,7 +58,6 @@ namespace UnityEngine.Networking
 			if (uploadHandler != null)
 			{
 				message.Content = new ByteArrayContent(uploadHandler.data ?? new byte[0]);
-				if (uploadHandler.contentType != null) message.Content.Headers.TryAddWithoutValidation("Content-Type", uploadHandler.contentType);
 				foreach ((string name, string value) in contentHeaders) message.Content.Headers.Remove(name);
 				foreach ((string name, string value) in contentHeaders) message.Content.Headers.TryAddWithoutValidation(name, value);
 			}
@@ -83,11 +69,10 @@ namespace UnityEngine.Networking
 			try
 			{
 				HttpResponseMessage reply = await client.SendAsync(message);
-				responseCode = (long)reply.StatusCode;
 				byte[] body = await reply.Content.ReadAsByteArrayAsync();
 				if (downloadHandler != null) downloadHandler.bytes = body;
 				if (reply.IsSuccessStatusCode) result = Result.Success;
-				else { error = "HTTP/1.1 " + responseCode + " " + reply.ReasonPhrase; result = Result.ProtocolError; }
+				else { error = "HTTP/1.1 " + (int)reply.StatusCode + " " + reply.ReasonPhrase; result = Result.ProtocolError; }
 			}
 			catch (Exception e)
 			{
