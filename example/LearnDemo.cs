@@ -1,6 +1,6 @@
 // `learn [scriptfile]`: plays a script on the learning screen (default: the sample lesson that `lesson` builds), runs
-// frames, taps as a learner would (the right quiz answer for the first word, a wrong one for the second, a page's next
-// button when it waits for one, the close page's OK button) and prints what the screen holds after each step.
+// frames, taps as a learner would (right and wrong quiz answers in turn, a page's next button when it waits for one,
+// the close page's OK button) and prints what the screen holds after each step.
 using System;
 using System.IO;
 using UnityEngine;
@@ -96,10 +96,13 @@ public static class LearnDemo
 		{
 			bool shown = img.Image.enabled && img.Image.gameObject.activeInHierarchy;
 			string label = img.Label != null && img.Label.enabled && img.Label.text != "" ? " label \"" + img.Label.text + "\"" : "";
-			string marker = img.Toggled.gameObject.activeSelf && img.Toggled.sprite != null ? " mark " + img.Toggled.sprite.name : "";
+			// The tapped look, shown while the toggle is on.
+			Toggle toggle = img.GetComponent<Toggle>();
+			string marker = img.Toggled.gameObject.activeSelf && (toggle == null || toggle.isOn) && img.Toggled.sprite != null ? " mark " + img.Toggled.sprite.name : "";
 			string name = img.Image.sprite != null ? img.Image.sprite.name : "(" + Path.GetFileNameWithoutExtension(img.tagImage.getImagePath(0).getPath()) + ")";
-			return string.Format("image {0} {1} size {2}{3}{4}{5}", name, where,
-				img.Image.rectTransform.sizeDelta, label, marker, shown ? "" : " (hidden)");
+			Vector2 size = img.Image.rectTransform.sizeDelta;
+			return string.Format("image {0} {1} size {2:F0}x{3:F0}{4}{5}{6}", name, where,
+				size.x, size.y, label, marker, shown ? "" : " (hidden)");
 		}
 		if (obj is TagTextObject txt) return string.Format("text \"{0}\" {1} size {2}{3}", txt.Label.text, where, txt.Label.fontSize, txt.Label.enabled ? "" : " (hidden)");
 		AudioSource a = obj.GetComponent<AudioSource>();

@@ -49,7 +49,6 @@ public static class ReadDemo
 		if (tag is TagSetVar) return "SETVAR " + ((TagSetVar)tag).getVar() + "=" + ((TagSetVar)tag).getValue();
 		if (tag is TagCommand) return "COMMAND " + ((TagCommand)tag).getCommand();
 		if (tag is TagAutoNextPage) return "AUTO_NEXT_PAGE " + ((TagAutoNextPage)tag).getPageid() + " after " + ((TagAutoNextPage)tag).getDelay() + " ms";
-		if (tag is TagMovie) return "MOVIE " + ((TagMovie)tag).getUrl() + id;
 		if (tag is TagConfig)
 		{
 			TagConfig t = (TagConfig)tag;

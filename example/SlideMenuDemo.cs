@@ -43,7 +43,7 @@ public static class SlideMenuDemo
 			new MenuItem(MenuType.WEBAPP, new MenuKey("https://www.vocabtool.example/tools.php/wordinput?course=3", MenuType.WEBAPP),
 				"Add your words", null, "menu_images/wordinput.png", null, "wordinput", 1, ""),
 			new MenuItem(null, null, "Today's words", "apple<br>banana<br/>cherry", "menu_images/words.png", null, "todays_words", 2,
-				"newline: <br/>; textbg: images/note_bg.png; valign: BOTTOM; fontsize: 48; color: #333333"),
+				"newline: <br/>; textbg: images/note_bg.png; valign: BOTTOM"),
 		};
 		LoadData loadData = new LoadData { titleBackground = Resources.Load<Sprite>("images/slide_title_bg") };
 		foreach (MenuItem item in items)

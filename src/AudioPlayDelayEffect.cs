@@ -10,7 +10,6 @@ public class AudioPlayDelayEffect : JEffect
 	private AudioSource player;
 	private int delay;
 	private bool started, goNext;
-	private string kind;
 
 	public AudioPlayDelayEffect Init(string url, AudioSource player, int delay)
 	{
@@ -24,12 +23,9 @@ public class AudioPlayDelayEffect : JEffect
 	{
 		player = gameObject.AddComponent<AudioSource>();
 		player.clip = Resources.Load<AudioClip>(ResManager.withoutExtension(videoPath));
-		this.kind = kind;
 		this.goNext = goNext;
 		return Init(url, player, delay);
 	}
-
-	public string getKind() { return kind; }
 
 	protected override bool step(float ms)
 	{
@@ -38,7 +34,6 @@ public class AudioPlayDelayEffect : JEffect
 		{
 			started = true;
 			player.Play();
-			Log.d("AudioPlayDelayEffect", "play " + effectName);
 		}
 		if (player.isPlaying) return false;
 		if (goNext && Singleton<MovieNameStorage>.Instance.getMoviePageid() != null)

@@ -14,25 +14,26 @@ public static class FlashXmlFunc
 	}
 
 	/// <summary>
-	/// The entry with its left morpheme marked: "^in^spect" for "inspect" with "in-" and "-spect",
-	/// or in xml "&lt;b&gt;in&lt;/b&gt;spect". The morpheme alone when the entry does not hold it.
+	/// The entry with its left morpheme marked: "^in^spect" for "inspect" with "in-" and "-spect".
+	/// The morpheme alone when the entry does not hold it. The flag (false at every caller) is not
+	/// used.
 	/// </summary>
-	public static string getLeftMorXml(string entry, string leftMor, string rightMor, bool xml)
+	public static string getLeftMorXml(string entry, string leftMor, string rightMor, bool flag)
 	{
 		string left = trimMor(leftMor);
 		int at = find(entry, left, 0);
-		return at < 0 ? left : mark(entry, at, left.Length, xml);
+		return at < 0 ? left : mark(entry, at, left.Length);
 	}
 
 	/// <summary>
 	/// The entry with its right morpheme marked, searched after the left one.
 	/// </summary>
-	public static string getRightMorXml(string entry, string leftMor, string rightMor, bool xml)
+	public static string getRightMorXml(string entry, string leftMor, string rightMor, bool flag)
 	{
 		string left = trimMor(leftMor), right = trimMor(rightMor);
 		int from = find(entry, left, 0);
 		int at = find(entry, right, from < 0 ? 0 : from + left.Length);
-		return at < 0 ? right : mark(entry, at, right.Length, xml);
+		return at < 0 ? right : mark(entry, at, right.Length);
 	}
 
 	// "in-" and "-spect" are written with hyphens that the entry does not hold.
@@ -47,9 +48,8 @@ public static class FlashXmlFunc
 		return entry.IndexOf(mor, from, System.StringComparison.OrdinalIgnoreCase);
 	}
 
-	private static string mark(string entry, int at, int len, bool xml)
+	private static string mark(string entry, int at, int len)
 	{
-		string open = xml ? "<b>" : "^", close = xml ? "</b>" : "^";
-		return entry.Substring(0, at) + open + entry.Substring(at, len) + close + entry.Substring(at + len);
+		return entry.Substring(0, at) + "^" + entry.Substring(at, len) + "^" + entry.Substring(at + len);
 	}
 }

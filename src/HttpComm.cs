@@ -7,7 +7,8 @@ using UnityEngine.Networking;
 /// <summary>
 /// Posts XML from a coroutine on its own host object and hands on the reply text, or null on
 /// failure. The setting VOCA_SERVER_URL (e.g. http://127.0.0.1:8765), when set, replaces the
-/// scheme and host of every address, so that a server on this machine answers.
+/// scheme and host of every address, so that a server on this machine answers. There is no
+/// progress dialog, so showProgress is not used.
 /// </summary>
 public class HttpComm : MonoBehaviour
 {
@@ -18,19 +19,18 @@ public class HttpComm : MonoBehaviour
 		if (host == null) {
 			host = new GameObject("HttpComm").AddComponent<HttpComm>();
 		}
-		host.StartCoroutine(post(toServer(url), body, onReply, showProgress));
+		host.StartCoroutine(post(toServer(url), body, onReply));
 	}
 
-	public static string toServer(string url)
+	private static string toServer(string url)
 	{
 		string server = Environment.GetEnvironmentVariable("VOCA_SERVER_URL");
 		if (string.IsNullOrEmpty(server)) return url;
 		return server.TrimEnd('/') + new Uri(url).PathAndQuery;
 	}
 
-	private static IEnumerator post(string url, string body, Action<string> onReply, bool showProgress)
+	private static IEnumerator post(string url, string body, Action<string> onReply)
 	{
-		if (showProgress) Debug.Log("HttpComm: waiting for " + url);
 		using (UnityWebRequest request = new UnityWebRequest(url, "POST")) {
 			request.uploadHandler = new UploadHandlerRaw(Encoding.UTF8.GetBytes(body));
 			request.downloadHandler = new DownloadHandlerBuffer();

@@ -1,14 +1,15 @@
-using Libs;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
 /// Composes a slide's text onto an image: the target shows the background sprite, a "Text" child holds the text split
-/// at the style's line breaks, in its font size and colour, and the target is sized to fit the text.
+/// at the style's line breaks, and the target is sized to fit the text.
 /// </summary>
 public static class ImageComposeUtils
 {
+	private const int FONT_SIZE = 40;
+
 	// Average glyph width and line height as parts of the font size.
 	private const float GLYPH_WIDTH = 0.6f;
 
@@ -28,7 +29,6 @@ public static class ImageComposeUtils
 			label = new GameObject("Text").AddComponent<Text>();
 			label.transform.SetParent(target.transform);
 		}
-		int size = st.getFontSize();
 		int longest = 0;
 		foreach (string line in lines)
 		{
@@ -36,11 +36,10 @@ public static class ImageComposeUtils
 		}
 		target.sprite = bg;
 		label.text = string.Join("\n", lines);
-		label.fontSize = size;
-		label.color = JColor.get(st.getColor(), JColor.WHITE);
+		label.fontSize = FONT_SIZE;
 		label.alignment = TextAnchor.MiddleCenter;
 		// One font size of margin on every side.
-		Vector2 area = new Vector2((longest * GLYPH_WIDTH + 2) * size, (lines.Length * LINE_HEIGHT + 2) * size);
+		Vector2 area = new Vector2((longest * GLYPH_WIDTH + 2) * FONT_SIZE, (lines.Length * LINE_HEIGHT + 2) * FONT_SIZE);
 		target.rectTransform.sizeDelta = area;
 		label.rectTransform.sizeDelta = area;
 		target.gameObject.SetActive(value: true);

@@ -4,8 +4,7 @@ using UnityEngine;
 namespace Libs
 {
 	/// <summary>
-	/// Colours written in scripts: a name (any case), "#RRGGBB" or bare "RRGGBB", with an optional
-	/// alpha pair after them.
+	/// Colours written in scripts: a name (any case), "#RRGGBB" or bare "RRGGBB".
 	/// </summary>
 	public static class JColor
 	{
@@ -13,9 +12,7 @@ namespace Libs
 
 		private static readonly Dictionary<string, string> names = new Dictionary<string, string>(System.StringComparer.OrdinalIgnoreCase)
 		{
-			{ "white", "FFFFFF" }, { "black", "000000" }, { "gray", "808080" }, { "grey", "808080" },
-			{ "silver", "C0C0C0" }, { "red", "FF0000" }, { "green", "008000" }, { "blue", "0000FF" },
-			{ "yellow", "FFFF00" }, { "cyan", "00FFFF" }, { "magenta", "FF00FF" }, { "orange", "FFA500" },
+			{ "white", "FFFFFF" }, { "black", "000000" }, { "gray", "808080" }, { "silver", "C0C0C0" }, { "red", "FF0000" },
 		};
 
 		/// <summary>
@@ -33,11 +30,9 @@ namespace Libs
 			string named;
 			if (names.TryGetValue(hex, out named)) hex = named;
 			if (hex.StartsWith("#")) hex = hex.Substring(1);
-			if (hex.Length != 6 && hex.Length != 8) return fallback;
 			uint v;
-			if (!uint.TryParse(hex, System.Globalization.NumberStyles.HexNumber, null, out v)) return fallback;
-			if (hex.Length == 6) v = (v << 8) | 0xFF;
-			return new Color((v >> 24) / 255f, ((v >> 16) & 0xFF) / 255f, ((v >> 8) & 0xFF) / 255f, (v & 0xFF) / 255f);
+			if (hex.Length != 6 || !uint.TryParse(hex, System.Globalization.NumberStyles.HexNumber, null, out v)) return fallback;
+			return new Color((v >> 16) / 255f, ((v >> 8) & 0xFF) / 255f, (v & 0xFF) / 255f);
 		}
 	}
 }

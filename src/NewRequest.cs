@@ -41,7 +41,7 @@ namespace DorlebexVoca.Manager
 			}
 			XmlNode headerNode = reader.getNode("header");
 			string packet = reader.getString(headerNode, "packet");
-			if (header == null || packet != header.getPacket()) {
+			if (packet != header.getPacket()) {
 				header = new NewHeader(packet);
 			}
 			header.read(reader, headerNode);

@@ -73,17 +73,12 @@ public class PageControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Scrolls to the page, kept within the pages there are, at speed units a second (at once when speed is not above
-	/// 0), and returns the page it goes to.
+	/// Scrolls to the page, kept within the pages there are, at speed units a second, and returns the page it goes to.
 	/// </summary>
 	public int setCurPage(int page, float speed)
 	{
 		int num = System.Math.Clamp(page, 0, System.Math.Max(0, content.childCount - 1));
 		this.speed = speed;
-		if (speed <= 0f)
-		{
-			scroll = num * pageWidth;
-		}
 		if (num != curPage)
 		{
 			curPage = num;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using com.dalmelin.JSprite;
 using UnityEngine;
@@ -11,21 +10,15 @@ using UnityEngine;
 /// </summary>
 public class ResManager : MonoBehaviour
 {
-	private readonly Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
 	private AudioSource uiPlayer;
 
 	/** The white sprite borders are drawn with. */
 	public Sprite systemWhite { get { return Resources.Load<Sprite>("sys_images/white"); } }
 
-	/** Loads the sprite of path, kept for later calls when useCache is set; preloadOnly loads without calling back. */
-	public void getJSpriteFromDynamic(string path, bool useCache, string pageName, DateTime when, bool preloadOnly, Action<Sprite> cb)
+	/** Loads the sprite of path; preloadOnly loads without calling back. */
+	public void getJSpriteFromDynamic(string path, bool b, string pageName, DateTime when, bool preloadOnly, Action<Sprite> cb)
 	{
-		Sprite sprite;
-		if (!useCache || !sprites.TryGetValue(path, out sprite))
-		{
-			sprite = Singleton<SpriteManager>.Instance.LoadSprite(path);
-			if (useCache) sprites[path] = sprite;
-		}
+		Sprite sprite = Singleton<SpriteManager>.Instance.LoadSprite(path);
 		if (!preloadOnly && cb != null) cb(sprite);
 	}
 
@@ -36,7 +29,7 @@ public class ResManager : MonoBehaviour
 	}
 
 	/** The clip of a sound path or URL, or null when there is none. */
-	public void getMediaPlayerFromDynamic(string url, bool useCache, string pageName, DateTime when, Action<AudioClip> cb)
+	public void getMediaPlayerFromDynamic(string url, bool b, string pageName, DateTime when, Action<AudioClip> cb)
 	{
 		cb(string.IsNullOrEmpty(url) ? null : Resources.Load<AudioClip>(withoutExtension(url)));
 	}

@@ -4,6 +4,4 @@
 public interface ResultLogin
 {
 	bool isSucc();
-	string getCode();
-	string getMessage();
 }

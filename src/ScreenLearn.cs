@@ -45,8 +45,7 @@ public class ScreenLearn : MonoBehaviour
 	private void go(NextPageInfo info)
 	{
 		string id = info.getPageID();
-		// Passing on stops after as many pages as the script has, so a loop of passes ends.
-		for (int passes = 0; passes <= script.getPages().Count; passes++)
+		while (true)
 		{
 			if (id == BACK)
 			{

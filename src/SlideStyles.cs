@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// A slide's text styles, written as "name: value" pairs split by ';', e.g.
-/// "newline: &lt;br/&gt;; textbg: images/note_bg.png; valign: BOTTOM; fontsize: 40; color: #333333". A missing or unknown
-/// value takes the default: newline "&lt;br&gt;", no text background, MIDDLE, font size 40, white.
+/// "newline: &lt;br/&gt;; textbg: images/note_bg.png; valign: BOTTOM". A missing or unknown value takes the default:
+/// newline "&lt;br&gt;", no text background, MIDDLE.
 /// </summary>
 public class SlideStyles
 {
@@ -52,15 +52,5 @@ public class SlideStyles
 	public void setValign(Valign valign)
 	{
 		this.valign = valign;
-	}
-
-	public int getFontSize()
-	{
-		return int.TryParse(get("fontsize", ""), out int size) && size > 0 ? size : 40;
-	}
-
-	public string getColor()
-	{
-		return get("color", "white");
 	}
 }

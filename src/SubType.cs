@@ -14,12 +14,8 @@ public class SubType
 		this.name = name;
 	}
 
-	public string getName() { return name; }
-
 	public bool equals(object other)
 	{
 		return other is SubType && ((SubType)other).name == name;
 	}
-
-	public override string ToString() { return name; }
 }

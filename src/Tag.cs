@@ -37,8 +37,11 @@ public abstract class Tag
 		return layer;
 	}
 
-	/** Returns a copy that shares nothing changeable with this tag. */
-	public abstract object clone();
+	/** A copy of the tag; this base copy shares the objects its fields hold. */
+	public virtual object clone()
+	{
+		return MemberwiseClone();
+	}
 
 	/** Tells whether the tag is worth writing and playing. */
 	public abstract bool isValid();

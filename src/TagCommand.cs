@@ -12,14 +12,6 @@ public class TagCommand : Tag
 
 	public string getCommand() { return command; }
 
-	public override object clone()
-	{
-		TagCommand copy = new TagCommand(command);
-		copy.setID(ID);
-		copy.setBindID(bindID);
-		return copy;
-	}
-
 	public override bool isValid()
 	{
 		return command != null;

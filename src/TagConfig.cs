@@ -29,13 +29,6 @@ public class TagConfig : Tag
 
 	public List<string> getDeleteList() { return deleteList; }
 
-	public override object clone()
-	{
-		TagConfig copy = (TagConfig)MemberwiseClone();
-		copy.deleteList = new List<string>(deleteList);
-		return copy;
-	}
-
 	/** A config with no setting is not written. */
 	public override bool isValid()
 	{

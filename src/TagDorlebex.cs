@@ -13,8 +13,6 @@ public class TagDorlebex
 		this.name = name;
 	}
 
-	public string getName() { return name; }
-
 	public void add(TagPage page)
 	{
 		pages.Add(page);

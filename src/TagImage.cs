@@ -300,20 +300,6 @@ public class TagImage : Tag
 	/** Whether the etymology box draws its arrows; no script property sets it. */
 	public bool getEtyArrow() { return etyArrow; }
 
-	/** The copy has its own lists; the values in them do not change, so they are shared. */
-	public override object clone()
-	{
-		TagImage copy = (TagImage)MemberwiseClone();
-		copy.imagePaths = new List<ImagePath>(imagePaths);
-		if (clickMedias != null) copy.clickMedias = new List<string>(clickMedias);
-		if (clickSetVars != null) copy.clickSetVars = new List<SetVar>(clickSetVars);
-		if (effectList != null) copy.effectList = new List<Effect>(effectList);
-		if (groupList != null) copy.groupList = new List<Group>(groupList);
-		copy.PairSound = null;
-		copy.Loaded = false;
-		return copy;
-	}
-
 	public override string ToString()
 	{
 		List<string> paths = new List<string>();

@@ -1,5 +1,6 @@
 /// <summary>
-/// Movie tag: a url played after a delay, looped, then going on to a page.
+/// Movie tag as a script gives it: a url with its delay, loop count and the page after it. The
+/// learning screen does not play movies, so nothing reads these back.
 /// </summary>
 public class TagMovie : Tag
 {
@@ -13,24 +14,11 @@ public class TagMovie : Tag
 		this.url = url;
 	}
 
-	public string getUrl() { return url; }
-
 	public void setDelay(Delay delay) { this.delay = delay; }
-
-	public Delay getDelay() { return delay; }
 
 	public void setLoopNum(int loopNum) { this.loopNum = loopNum; }
 
-	public int getLoopNum() { return loopNum; }
-
 	public void setMediaNextPage(NextPage mediaNextPage) { this.mediaNextPage = mediaNextPage; }
-
-	public NextPage getMediaNextPage() { return mediaNextPage; }
-
-	public override object clone()
-	{
-		return MemberwiseClone();
-	}
 
 	public override bool isValid()
 	{

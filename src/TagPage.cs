@@ -24,8 +24,6 @@ public class TagPage
 
 	public string getName() { return name; }
 
-	public PageType getType() { return type; }
-
 	public bool isNormal() { return type == PageType.NORMAL; }
 
 	public bool isNext() { return type == PageType.NEXT; }

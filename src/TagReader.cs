@@ -110,11 +110,11 @@ public abstract class TagReader
 		return float.TryParse(getValue(name), NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : (float)def;
 	}
 
-	/** True only for "true" (any case) or "1". */
+	/** True only for "true" (any case). */
 	public bool getValueBoolean(string name)
 	{
 		string v = getValue(name);
-		return v != null && (v.Trim().Equals("true", StringComparison.OrdinalIgnoreCase) || v.Trim() == "1");
+		return v != null && v.Trim().Equals("true", StringComparison.OrdinalIgnoreCase);
 	}
 
 	/** Every value of a property that may repeat, or null. */

@@ -17,14 +17,6 @@ public class TagSetVar : Tag
 
 	public string getValue() { return value; }
 
-	public override object clone()
-	{
-		TagSetVar copy = new TagSetVar(var, value);
-		copy.setID(ID);
-		copy.setBindID(bindID);
-		return copy;
-	}
-
 	public override bool isValid()
 	{
 		return var != null && value != null;

@@ -110,20 +110,8 @@ public class TagText : Tag
 		return this;
 	}
 
-	public override object clone()
-	{
-		TagText copy = (TagText)MemberwiseClone();
-		if (effectList != null) copy.effectList = new List<Effect>(effectList);
-		return copy;
-	}
-
 	public override bool isValid()
 	{
 		return text != null;
-	}
-
-	public override string ToString()
-	{
-		return "TagText [text=" + text + ", id=" + ID + "]";
 	}
 }

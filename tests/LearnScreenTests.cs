@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Scripts played on the learning screen (issue 6): quiz answers, auto-pass pages, toggles.
+// Scripts played on the learning screen (issue 6): quiz answers, auto-pass pages, toggles, piling and deleting.
 public class LearnScreenTests
 {
 	static ScreenLearn screen()
@@ -103,11 +103,13 @@ public class LearnScreenTests
 		TagDorlebex script = new TagDorlebex("pass");
 		TagPage first = new TagPage("first");
 		first.add(new TagText("first"));
+		first.addSetvar("seen", "1");
+		first.addSetvar("done", "no");
 		first.addAutoNextPage("quiz", 300);
 		TagPage quiz = new TagPage("quiz");
 		quiz.setAutoPassPage("after", new Condition("done", ConditionSign.EQUALS, "yes"));
 		quiz.add(new TagText("quiz"));
-		quiz.addSetvar("seen", "+1");
+		quiz.addSetvar("seen", "+2");
 		quiz.addAutoNextPage("after", 300);
 		TagPage after = new TagPage("after");
 		after.add(new TagText("after"));
@@ -124,9 +126,9 @@ public class LearnScreenTests
 		EngineHost.Run(0.3f);
 		Assert.Equal("after", s.getPage().getName());
 		EngineHost.Run(0.3f);
-		// "done" is now "yes": the way back to quiz passes over it to after again.
+		// "done" is now "yes": the way back to quiz passes over it to after again, and its "+2" is not added again.
 		Assert.Equal("after", s.getPage().getName());
-		Assert.Equal(1, TagPlayer.getInstance().getVarInt("seen", 0));
+		Assert.Equal(3, TagPlayer.getInstance().getVarInt("seen", 0));
 		Assert.Equal("after", s.LearnObjects.GetComponentsInChildren<TagTextObject>().Single().Label.text);
 	}
 
@@ -151,5 +153,29 @@ public class LearnScreenTests
 		Assert.Null(TagPlayer.getInstance().getVar("picked"));
 		EngineHost.Run(0.1f);
 		Assert.Equal("cards", s.getPage().getName());
+	}
+
+	[Fact]
+	public void SoundEndGoesToItsStopNextPageWhichPilesAndDeletesTheListedIds()
+	{
+		TagDorlebex script = new TagDorlebex("pile");
+		TagPage a = new TagPage("a");
+		TagText keep = new TagText("keep"); keep.setID("k");
+		TagText gone = new TagText("gone"); gone.setID("g");
+		a.add(keep); a.add(gone);
+		a.add(new TagSound("audios/x.mp3").withStopNextPage(new NextPage("b", 200)));
+		TagPage b = new TagPage("b");
+		b.setAutoPile(true);
+		b.addDelete("g");
+		b.add(new TagText("new"));
+		script.add(a); script.add(b);
+		ScreenLearn s = screen();
+		s.Play(DorlebexReader.HEADER + "\n" + new TagWriter(script).toGen());
+		// The sound plays for its 1 s clip, then the page waits its 200 ms.
+		EngineHost.Run(1.1f);
+		Assert.Equal("a", s.getPage().getName());
+		EngineHost.Run(0.2f);
+		Assert.Equal("b", s.getPage().getName());
+		Assert.Equal(new[] { "keep", "new" }, s.LearnObjects.GetComponentsInChildren<TagTextObject>().Select(o => o.Label.text));
 	}
 }

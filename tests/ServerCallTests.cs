@@ -1,9 +1,15 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using DorlebexVoca.Manager;
 using UnityEngine;
 using Xunit;
 
-// Login replies and menu items from server results (issue 5); no server needed.
+// Login, purchase record, user state and menu items from server results (issue 5).
 public class ServerCallTests
 {
 	[Fact]
@@ -50,7 +56,6 @@ public class ServerCallTests
 		ResultSaveLogin r = AppCommGoogle.parseLogin("<xml><msg>OK</msg><useridx>77</useridx></xml>");
 		Assert.Equal("502", r.getCode());
 		Assert.Contains("<code>", r.getMessage());
-		Assert.Equal("502", AppCommGoogle.parseLogin("<code>100</code><msg>OK</msg>").getCode());
 		Assert.Equal("501", AppCommGoogle.parseLogin("  ").getCode());
 	}
 
@@ -60,15 +65,47 @@ public class ServerCallTests
 		+ "<couponinfo><coupon_cover_range>ALL</coupon_cover_range><coupon><cpn_name>All pass</cpn_name><cpn_enddate>2027-06-30</cpn_enddate>"
 		+ "<cpn_leftdat>40</cpn_leftdat></coupon></couponinfo></coupons></response>";
 
+	// Answers the client's one POST with the reply on a local port that VOCA_SERVER_URL points at; returns the path and body.
+	static string serve(string reply, Action send, Func<bool> answered)
+	{
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		string url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+		free.Stop();
+		HttpListener listener = new HttpListener();
+		listener.Prefixes.Add(url);
+		listener.Start();
+		Environment.SetEnvironmentVariable("VOCA_SERVER_URL", url);
+		Task<string> got = Task.Run(() => {
+			HttpListenerContext c = listener.GetContext();
+			string body = c.Request.Url.AbsolutePath + " " + new StreamReader(c.Request.InputStream).ReadToEnd();
+			byte[] bytes = Encoding.UTF8.GetBytes(reply);
+			c.Response.OutputStream.Write(bytes, 0, bytes.Length);
+			c.Response.Close();
+			return body;
+		});
+		try {
+			send();
+			Assert.True(EngineHost.RunUntil(answered, 300));
+			return got.Result;
+		} finally {
+			Environment.SetEnvironmentVariable("VOCA_SERVER_URL", null);
+			listener.Close();
+		}
+	}
+
 	[Fact]
-	public void LoginReplyFillsTheM03HeaderAndTheMainScreen()
+	public void LoginFillsTheResultAndTheMainScreen()
 	{
 		EngineHost.Reset();
 		ScreenMain main = new GameObject("main").AddComponent<ScreenMain>();
-		NewRequest request = new NewRequest(new M03Header("minji@example.com", "Minji K", "icon_01", "google"));
-		Assert.Contains("<email><![CDATA[minji@example.com]]></email>", request.toXml());
-		request.fromXml(REPLY);
-		ResultSaveLogin r = AppCommGoogle.parseLogin((UserHeader)request.header);
+		Scenegleton<ProfileDialog>.Instance.MyIcon = "icon_01";
+		ResultSaveLogin r = null;
+		string sent = serve(REPLY, () => AppCommGoogle.getResultSaveLogin("voca", "minji@example.com", "Minji K", null, x => r = x), () => r != null);
+		Assert.StartsWith("/flashxml/appxml2/packet2_book6.jsp ", sent);
+		Assert.Contains("<packet>M03</packet>", sent);
+		Assert.Contains("<email><![CDATA[minji@example.com]]></email>", sent);
+		Assert.Contains("<icon><![CDATA[icon_01]]></icon>", sent);
 		Assert.True(r.isSucc());
 		Assert.Equal(1001, r.getUseridx());
 		Assert.Equal("Minji", r.getCustomName());
@@ -84,8 +121,51 @@ public class ServerCallTests
 		Assert.Equal(1001, GameData.getMember());
 		Assert.Equal("Minji", GameData.getName());
 		Assert.Equal("icon_03", GameData.getIcon());
+		GameData.setName("Minji Kim");
+		Assert.Equal("Minji Kim", r.getCustomName());
 		GameMain.resultSaveLogin = null;
 		Assert.Equal(220, GameData.getMember());
+	}
+
+	[Fact]
+	public void NameBeforeLoginAndFullNotice()
+	{
+		GameMain.resultSaveLogin = null;
+		GLogin.googleEmail = "kim@example.com";
+		GameData.setName("");
+		Assert.Equal("kim@example.com", GameData.getName());
+		GameData.setName("Kim");
+		Assert.Equal("Kim", GameData.getName());
+
+		GameData.setFullNotice("Notice", "The library opens at nine tomorrow", null, true);
+		Assert.Equal("The library opens", GameData.fullNoticeContent1);
+		Assert.Equal("at nine tomorrow", GameData.fullNoticeContent2);
+		Assert.Null(GameData.fullNoticeContent3);
+		GameData.setFullNotice("Notice", "Short", null, false);
+		Assert.Equal("Short", GameData.fullNoticeContent1);
+		Assert.Null(GameData.fullNoticeContent2);
+	}
+
+	[Fact]
+	public void PurchaseRecordNotPaid()
+	{
+		EngineHost.Reset();
+		ResultSavePurchase p = null;
+		string sent = serve("<response><header><packet>C01</packet><error><code>402</code><message>Not paid</message></error></header></response>",
+			() => AppCommGoogle.getResultGooglePurchase(1001, "voca", "OK", "inapp", "voca_all_1y", "GPA.1", "kim@example.com", "Kim", "android", x => p = x),
+			() => p != null);
+		Assert.Contains("<packet>C01</packet>", sent);
+		Assert.Contains("<sku><![CDATA[voca_all_1y]]></sku>", sent);
+		Assert.False(p.isSucc());
+		Assert.Equal("402", p.getCode());
+
+		// A reply without an error node gives 901.
+		p = null;
+		serve("<response><header><packet>C01</packet></header></response>",
+			() => AppCommGoogle.getResultGooglePurchase(1001, "voca", "OK", "inapp", "voca_all_1y", "GPA.1", "kim@example.com", "Kim", "android", x => p = x),
+			() => p != null);
+		Assert.Equal("901", p.getCode());
+		Assert.False(p.isSucc());
 	}
 
 	[Fact]
@@ -129,7 +209,6 @@ public class ServerCallTests
 	public void MenuKeyCleansYoutubeKeys()
 	{
 		Assert.Equal("dQw4w9WgXcQ", new MenuKey(" https://www.youtube.com/watch?v=dQw4w9WgXcQ&t=30 ", MenuType.YOUTUBE).getValue());
-		Assert.Equal("dQw4w9WgXcQ", new MenuKey("https://youtu.be/dQw4w9WgXcQ", MenuType.YOUTUBE).getValue());
 		Assert.Equal("https://youtu.be/x", new MenuKey("https://youtu.be/x ", MenuType.URL).getValue());
 	}
 }

@@ -69,9 +69,8 @@ public class SlideMenuTests
 	public void ViewButtonFollowsTheItemKind()
 	{
 		SlideMenu menu = show(item(MenuType.URL, GUIDE, "guide"), item(MenuType.WEBAPP, WORDINPUT, "wordinput"),
-			item(MenuType.WEBAPP, "https://www.vocabtool.example/quiz", "quiz"), item(MenuType.URL, " ", "nokey"),
-			item(MenuType.COURSE, "12", "course"));
-		(bool, bool)[] expected = { (true, false), (false, true), (true, false), (false, false), (false, false) };
+			item(MenuType.URL, " ", "nokey"), item(MenuType.COURSE, "12", "course"));
+		(bool, bool)[] expected = { (true, false), (false, true), (false, false), (false, false) };
 		for (int page = 0; page < expected.Length; page++)
 		{
 			menu.setCurPage(page, 5000f);

@@ -28,8 +28,6 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object { return EngineHost.findObjectOfType<T>(); }
 
-		public override string ToString() { return name; }
-
 		// A destroyed object equals null, as in the engine.
 		public static bool operator ==(Object a, Object b)
 		{
@@ -50,8 +48,6 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		private bool active = true;
-
-		public GameObject() : this("GameObject") { }
 
 		public GameObject(string name)
 		{
@@ -194,9 +190,7 @@ namespace UnityEngine
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal readonly float seconds;
 		internal float until = float.NaN;
@@ -225,7 +219,7 @@ namespace UnityEngine
 		public override bool keepWaiting { get { return predicate(); } }
 	}
 
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		public virtual bool isDone { get; internal set; }
 	}
@@ -257,16 +251,10 @@ namespace UnityEngine
 			parent.children.Add(this);
 		}
 
-		// A child by name, or a path of names split by '/'; null when missing.
-		public Transform Find(string path)
+		// The child of that name; null when missing.
+		public Transform Find(string name)
 		{
-			Transform t = this;
-			foreach (string part in path.Split('/'))
-			{
-				t = t.children.FirstOrDefault(c => c.gameObject.name == part);
-				if (t == null) return null;
-			}
-			return t;
+			return children.FirstOrDefault(c => c.gameObject.name == name);
 		}
 	}
 

@@ -133,7 +133,6 @@ namespace UnityEngine
 			{
 				case int yieldedAt: return frame > yieldedAt;
 				case WaitForSeconds w: return Time.time >= w.until - 1e-5f;
-				case Coroutine other: return other.done;
 				case AsyncOperation op: return op.isDone;
 				default: return true;
 			}
@@ -157,7 +156,6 @@ namespace UnityEngine
 					if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
 					if (y is WaitForSeconds w) w.until = Time.time + w.seconds;
 					co.waitingFor = y ?? (object)frame;
-					if (y is Coroutine other && other.done) continue;
 					return;
 				}
 			}

@@ -30,11 +30,10 @@ namespace UnityEngine.Networking
 
 	public class UnityWebRequest : IDisposable
 	{
-		public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
+		public enum Result { InProgress, Success, ConnectionError, ProtocolError }
 
 		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		private readonly HttpRequestMessage message;
-		public string url;
 		public UploadHandler uploadHandler;
 		public DownloadHandler downloadHandler;
 		public Result result { get; private set; } = Result.InProgress;
@@ -42,7 +41,6 @@ namespace UnityEngine.Networking
 
 		public UnityWebRequest(string url, string method)
 		{
-			this.url = url;
 			message = new HttpRequestMessage(new HttpMethod(method), url);
 		}
 

@@ -13,7 +13,7 @@ namespace UnityEngine.UI.ProceduralImage
 
 	public class OnlyOneEdgeModifier : ProceduralImageModifier
 	{
-		public enum ProceduralImageEdge { Top, Bottom, Left, Right }
+		public enum ProceduralImageEdge { Top }
 		public float Radius { get; set; }
 		public ProceduralImageEdge Side { get; set; }
 	}

@@ -64,7 +64,7 @@ namespace UnityEngine.UI
 
 	public class Image : MaskableGraphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
+		public enum Type { Simple, Sliced, Tiled }
 		public Sprite sprite;
 		public Type type;
 
@@ -93,9 +93,9 @@ namespace UnityEngine.UI
 
 	public class Selectable : MonoBehaviour
 	{
-		public enum Transition { None, ColorTint, SpriteSwap, Animation }
+		public enum Transition { None, SpriteSwap }
 		public Graphic targetGraphic;
-		public Transition transition = Transition.ColorTint;
+		public Transition transition;
 		public SpriteState spriteState;
 	}
 
@@ -107,9 +107,9 @@ namespace UnityEngine.UI
 
 	public class Toggle : Selectable
 	{
-		public enum ToggleTransition { None, Fade }
+		public enum ToggleTransition { None }
 		public class ToggleEvent : UnityEvent<bool> { }
-		public ToggleTransition toggleTransition = ToggleTransition.Fade;
+		public ToggleTransition toggleTransition;
 		public Graphic graphic;
 		public ToggleEvent onValueChanged { get; } = new ToggleEvent();
 		private bool on = true;
@@ -130,7 +130,7 @@ namespace UnityEngine.UI
 
 	public class ContentSizeFitter : MonoBehaviour
 	{
-		public enum FitMode { Unconstrained, MinSize, PreferredSize }
+		public enum FitMode { Unconstrained }
 		public FitMode horizontalFit;
 	}
 }

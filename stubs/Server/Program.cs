@@ -30,7 +30,6 @@ static class Program
 			} catch (Exception e) {
 				reply = response(null, "900", "Bad request: " + e.Message);
 			}
-			Console.WriteLine(context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath + " -> " + reply.Element("header").ToString(SaveOptions.DisableFormatting));
 			byte[] bytes = Encoding.UTF8.GetBytes(reply.ToString());
 			context.Response.ContentType = "text/xml; charset=utf-8";
 			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
@@ -51,7 +50,6 @@ static class Program
 			if ((string)account.Attribute("password") != (string)header.Element("password")) return response(packet, "301", "Wrong password.");
 		} else {
 			string email = (string)header.Element("email");
-			if (string.IsNullOrWhiteSpace(email)) return response(packet, "203", "No email given.");
 			account = accounts.Elements("user").FirstOrDefault(u => (string)u.Attribute("email") == email);
 			if (account == null) {
 				int useridx = accounts.Elements().Max(a => (int)a.Attribute("useridx")) + 1;
