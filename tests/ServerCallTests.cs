@@ -60,7 +60,7 @@ public class ServerCallTests
 	}
 
 	const string REPLY = "<response><header><packet>M03</packet><error><code>100</code><message>OK</message></error></header>"
-		+ "<user><useridx>1001</useridx><name>Minji</name><icon>icon_03</icon><is_teacher>true</is_teacher><ssid>10.0.0.5:9100</ssid></user>"
+		+ "<user><useridx>1001</useridx><name>Minji</name><icon>icon_03</icon><is_teacher>true</is_teacher><ssid>S9100</ssid></user>"
 		+ "<coupons><couponinfo><coupon_cover_range>PART</coupon_cover_range><coupon><cpn_name>Part pass</cpn_name></coupon></couponinfo>"
 		+ "<couponinfo><coupon_cover_range>ALL</coupon_cover_range><coupon><cpn_name>All pass</cpn_name><cpn_enddate>2027-06-30</cpn_enddate>"
 		+ "<cpn_leftdat>40</cpn_leftdat></coupon></couponinfo></coupons></response>";
@@ -110,7 +110,7 @@ public class ServerCallTests
 		Assert.Equal(1001, r.getUseridx());
 		Assert.Equal("Minji", r.getCustomName());
 		Assert.Equal("icon_03", r.getIcon());
-		Assert.Equal("10.0.0.5:9100", r.getSSID());
+		Assert.Equal("S9100", r.getSSID());
 		Assert.Equal("All pass", r.getTktName());
 		Assert.Equal("2027-06-30", r.getEndDate());
 		Assert.Equal(40, r.getLeftDay());
