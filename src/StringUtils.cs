@@ -36,7 +36,7 @@ public static class StringUtils
 	/// <summary>Every occurrence of from replaced by to.</summary>
 	public static string replaceAll(string text, string from, string to)
 	{
-		return text == null ? null : text.Replace(from, to);
+		return FlashXmlFunc.replaceAll(text, from, to);
 	}
 
 	/// <summary>Paints the spans between pairs of marker in color (rich text), e.g. "a ^b^" gives "a &lt;color=#FF0&gt;b&lt;/color&gt;".</summary>
