@@ -75,6 +75,7 @@ public class BasicTestQuizGenerator : DataGenerator
 		int quizItemIdx = 0;
 
 		int wrongCnt = Math.Min(word.getWrongCnt(isKorean), WRONG_CNT);
+		wrongXY = new QuizItem[wrongCnt];
 
 		if (wrongCnt > 0)
 		{
@@ -89,6 +90,8 @@ public class BasicTestQuizGenerator : DataGenerator
 				if (!isAnswerInit && i == wrongCnt - 1) { answerXY = getQuizItem(quizItemIdx++, (isKorean ? word.getShortmeaning() : entry)); isAnswerInit = true; }
 			}
 		}
+		// A word without wrong choices still gets its answer, in the first slot.
+		if (!isAnswerInit) answerXY = getQuizItem(quizItemIdx++, (isKorean ? word.getShortmeaning() : entry));
 	}
 
 	/// <summary>
@@ -151,8 +154,7 @@ public class BasicTestQuizGenerator : DataGenerator
 		basicImage.setClickPage(new NextPage(getPageidCorrect()));
 		tagPage.add(basicImage);
 
-		// This walks the whole wrongXY array, so every slot must have been filled by
-		// initQuizItems.
+		// initQuizItems sizes wrongXY to the word's wrong choices, so every slot is filled.
 		for (int i = 0; i < wrongXY.Length; i++)
 		{
 			TagImage topimage = new TagImage("sys_images/quiz_item.png");
@@ -167,11 +169,11 @@ public class BasicTestQuizGenerator : DataGenerator
 			tagPage.add(topimage);
 		}
 
-		// In automation the answer alternates by sequence parity; a wrong pick always goes to the
-		// first incorrect page.
+		// In automation the answer alternates by sequence parity (always right without wrong
+		// choices); a wrong pick always goes to the first incorrect page.
 		if (options.IsAutomation())
 		{
-			bool trueOrFalse = options.nextSeq() % 2 == 0;
+			bool trueOrFalse = options.nextSeq() % 2 == 0 || wrongXY.Length == 0;
 			int delay = (int)(1000 * options.getShortRate());
 			tagPage.add(new TagSound(trueOrFalse ? "sys_audios/effect_correct.mp3" : "sys_audios/effect_incorrect.mp3").withDelay(delay));
 			tagPage.add(new TagAutoNextPage((trueOrFalse ? getPageidCorrect() : getPageidIncorrect(0)), delay));

@@ -28,7 +28,7 @@ public class BasicTestSubbeginGenerator : DataGenerator
 
 		basicTestPage.add(new TagSound(options.isShort() ? "sys_audios/effect_tick2.mp3" : this.audioname).withStopNextPage("$PAGEID_NEXT_SYMBOL$"));
 		basicTestPage.add(new TagImage(new string[] { "images/learning_bg.png" }));
-		basicTestPage.add(new TagText(title).withPosition(500, 400).withFont(80, title));
+		basicTestPage.add(new TagText(title).withPosition(500, 400).withFont(80, "white"));
 		// Points reset only at round one, so round two adds to them.
 		if (roundnum == 1) basicTestPage.add(new TagSetVar(AppTagWriterConf.getLPointVar(), "0"));
 		

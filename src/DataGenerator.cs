@@ -23,8 +23,8 @@ public abstract class DataGenerator
 	{
 		if (getGenstring() != null)
 		{
-			int start = getGenstring().IndexOf("[");
-			int end = getGenstring().IndexOf("*]", start + 1);
+			int end = getGenstring().IndexOf("*]");
+			int start = (end >= 0 ? getGenstring().LastIndexOf("[", end) : -1);
 			if (start >= 0 && end >= 0) return getGenstring().Substring(start + 1, ((end + 1) - (start + 1)));
 		}
 		return null;

@@ -136,7 +136,7 @@ public class Eng2engContentsGenerator :DataGenerator{
         p2.addAll( AppTagWriterConf.getLogoAndBar( "English 2 English.." ) );
         //eng2eng-sentence-background  ( 絵内に配置されているので、生成は不用 )
         //eng2eng-sentence-image
-        if ( word.eng2eng.sentence.hasImage() ){
+        if ( word.eng2eng.sentence!=null && word.eng2eng.sentence.hasImage() ){
             TagImage image = new TagImage( word.eng2eng.sentence.getFirstImageUrl_forService() ).addEffect( EffectType.FLOATING )
                 .withPosition( new Position( 500 , 411 , 586 , 694 , false ) );
             p2.add(image);
@@ -187,7 +187,7 @@ public class Eng2engContentsGenerator :DataGenerator{
         TagSound sound2 = new TagSound();
         // Only the first sentence sound is used. An empty TagSound is still added when there are
         // no sounds.
-        if ( word.eng2eng.sentence.getSoundSize() > 0 ){
+        if ( word.eng2eng.sentence!=null && word.eng2eng.sentence.getSoundSize() > 0 ){
             sound2.addUrl( word.eng2eng.sentence.SNT_sounds[0].getUrlForService() );
         }
         p2.add( sound2 );

@@ -57,13 +57,13 @@ public class ResultImgPathList {
     }
     
     /// <summary>
-    /// Returns the path of the first item whose getCourseidx equals the argument, or null.
+    /// Returns the path of the first item whose getWordgroupidx equals the argument, or null.
     /// </summary>
     public String findPathByWordgroup(int wordgroupidx) {
         int index = pathlist.FindIndex((ImgPathItem item) =>
         {
 
-            return item.getCourseidx() == wordgroupidx;
+            return item.getWordgroupidx() == wordgroupidx;
         });
         if (index != -1) {
             return pathlist[index].getPath();

@@ -174,9 +174,8 @@ public class SimpleXMLReader
 		if (str.Equals("O") || str.Equals("o")) return 0;		// O 는 allow 로 간주함.
 		float f;
 		try {
-			// Parsing uses the current culture, so the decimal separator depends on the device
-			// setting.
-			f = float.Parse(str.Trim());
+			// The server writes a dot as the decimal separator, whatever the device's culture.
+			f = float.Parse(str.Trim(), System.Globalization.CultureInfo.InvariantCulture);
 		} catch (System.FormatException) {
 			return null;
 		}

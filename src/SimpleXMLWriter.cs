@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Text;
 using System.Collections.Generic;
+using System.Security;
 
 
 /// <summary>
@@ -74,8 +75,8 @@ public class SimpleXMLWriter
 	
 	public void AppendTag(string tagName, object value)
 	{
-		// value must not be null; ToString is called on it directly.
-		stringBuilder.Append(indent + "<" + tagName + ">" + value.ToString() + "</" + tagName + ">\r\n");
+		// value must not be null; ToString is called on it directly, and the text is escaped.
+		stringBuilder.Append(indent + "<" + tagName + ">" + SecurityElement.Escape(value.ToString()) + "</" + tagName + ">\r\n");
 	}
 
 	/// <summary>
@@ -124,7 +125,7 @@ public class SimpleXMLWriter
 	
 	public void AppendAttribute(string localName, object value)
 	{
-		stringBuilder.Append(" " + localName + "=\"" + value.ToString() + "\"");
+		stringBuilder.Append(" " + localName + "=\"" + SecurityElement.Escape(value.ToString()) + "\"");
 	}
 	
 	public void AppendAttribute(string localName, object value, object tagValue)
@@ -137,7 +138,7 @@ public class SimpleXMLWriter
 	{
 		// A null value writes a self-closing tag; any other value, even an empty string, writes an
 		// open and a close tag.
-		stringBuilder.Append((value == null ? "/>" : ">" + value.ToString() + "</" + tagWithAttribute + ">") + newLine);
+		stringBuilder.Append((value == null ? "/>" : ">" + SecurityElement.Escape(value.ToString()) + "</" + tagWithAttribute + ">") + newLine);
 		tagWithAttribute = "";
 	}
 

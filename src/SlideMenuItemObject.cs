@@ -176,10 +176,8 @@ public class SlideMenuItemObject : MonoBehaviour
 
 	public bool hasSameImage(SlideMenuItemObject obj)
 	{
-		if (obj != null && menuItem != null && menuItem.getImage() != null)
+		if (obj != null && obj.menuItem != null && menuItem != null && menuItem.getImage() != null)
 		{
-			// Reads obj.menuItem without checking it, so an obj whose menu item is not set yet
-			// throws.
 			return menuItem.getImage().Equals(obj.menuItem.getImage());
 		}
 		return false;

@@ -629,14 +629,13 @@ public class TagImageObject : TagObject, JEffectListener
 						SignedFloat from_scaley = SignedFloat.parse(tagSprite.getParam(4));
 						int time = StringUtils.parseInt(tagSprite.getParam(5), 1);
 
-						// Only x and y are null-checked here. The scale parameters are
-						// dereferenced without a check.
+						// Only x and y are needed; a missing scale keeps the current one.
 						if(from_x!=null && from_y!=null)
 						{
 							float start_x = from_x.caculate(Util.GetX(transform));
 							float start_y = from_y.caculate(Util.GetY(transform));
-							float start_scalex = from_scalex.caculate(transform.localScale.x);
-							float start_scaley = from_scaley.caculate(transform.localScale.y);
+							float start_scalex = (from_scalex != null ? from_scalex.caculate(transform.localScale.x) : transform.localScale.x);
+							float start_scaley = (from_scaley != null ? from_scaley.caculate(transform.localScale.y) : transform.localScale.y);
 							
 							float end_x = Util.GetX(transform);
 							float end_y = Util.GetY(transform);

@@ -300,7 +300,7 @@ public class Talkset1Generator : DataGenerator
 		else
 		{
 			// An empty title adds no bubble and skips straight to the next slide. talkBoxResult
-			// stays null, so the sound page must not draw for a speaking item.
+			// stays null, so the sound page draws no bubble for a speaking item either.
 			page.add(new TagAutoNextPage(gotoNextSlide));
 		}
 		list.Add(page);
@@ -308,7 +308,7 @@ public class Talkset1Generator : DataGenerator
 
 		page = new TagPage(getPageid(SUBID_SOUND, chapteridx, pageidx));
 		page.setAutoPile(true);
-		if (isSpeaking)
+		if (isSpeaking && talkBoxResult != null)
 		{
 			addSentences(page, menuItem, sentences, talkBoxResult);
 		}

@@ -98,6 +98,18 @@ public class LearnScreenTests
 	}
 
 	[Fact]
+	public void ZoomMoveFromWithOnlyXAndYMovesTheImageAndKeepsItsButton()
+	{
+		ScreenLearn s = screen();
+		s.Play(DorlebexReader.HEADER + "\n[a]\nIMAGE sys_images/okbutton.png\n\tPOSITION 500,500\n\tCLICK_PAGE b\n\tEFFECT ZOOM_MOVE_FROM,+100,+50\n[b]\nTEXT b\n");
+		EngineHost.Run(0.1f);
+		Assert.NotNull(images(s).Single().GetComponent<ZoomMoveEffect>());
+		images(s).Single().GetComponent<Button>().onClick.Invoke();
+		EngineHost.Run(0.1f);
+		Assert.Equal("b", s.getPage().getName());
+	}
+
+	[Fact]
 	public void PageIsPassedOverWhileItsConditionHoldsAndShownOtherwise()
 	{
 		TagDorlebex script = new TagDorlebex("pass");

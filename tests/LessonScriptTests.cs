@@ -104,6 +104,35 @@ public class LessonScriptTests
 		Assert.Contains("[entry.first.ice_cream*]\r\nCONFIG\r\n\tAUTO_PASS_PAGE entry.first.inspect*,", script);
 		Assert.Contains("AUTO_PASS_PAGE basictest_2nd_connect*,test.pass.inspect.1", script);
 		Assert.Contains("AUTO_PASS_PAGE close*,incorrect_cnt", script);
+		Assert.Contains("TEXT Round 2\r\n\tPOSITION 500,400\r\n\tFONT 80,white\r\n", script);
+	}
+
+	// A page set whose skip-to page is not its first page.
+	class SkiptoLaterGenerator : DataGenerator
+	{
+		public override string toGenInternal() { return "[ahead]\r\nAUTO_NEXT_PAGE behind*,10\r\n\r\n[behind*]\r\nCOMMAND B\r\n\r\n"; }
+	}
+
+	[Fact]
+	public void FewWrongChoicesNoSentenceAndALaterSkiptoPageStillLink()
+	{
+		BasicWord one = word("one"), none = word("none");
+		one.wrongMeanings.RemoveRange(1, 2);
+		none.wrongMeanings.Clear();
+		none.eng2eng = new Eng2eng { definition = "nothing at all", sentence = null };
+		DataGeneratorLinker linker = new DataGeneratorLinker("few");
+		linker.add(new EntryFirstGenerator(options, one));
+		linker.add(new SkiptoLaterGenerator());
+		linker.add(new Eng2engContentsGenerator(options, none));
+		linker.add(new BasicTestQuizGenerator(options, one, 1));
+		linker.add(new BasicTestQuizGenerator(options, none, 1));
+		linker.add(new CloseGenerator(options));
+		string script = linker.toGen();
+		assertLinked(script, "$back");
+		Assert.Contains("[entry.first.one*]\r\nCONFIG\r\n\tAUTO_PASS_PAGE behind*,", script);
+		Assert.Equal(3, Regex.Matches(script, @"^IMAGE sys_images/quiz_item.png", RegexOptions.Multiline).Count);
+		Assert.Contains("CLICK_PAGE basictest.R1.none.correct", script);
+		Assert.DoesNotContain("basictest.R1.none.incorrect", script);
 	}
 
 	[Fact]
@@ -143,6 +172,7 @@ public class LessonScriptTests
 			item(SubType.TITLEBAR, "At the shop|talkset/shop.png|audios/t1.mp3"),
 			item(null, "Hello, can I help you?|icons/clerk.png|audios/s1.mp3"),
 			item(SubType.SPEAKING, "Yes, I am looking for a warm coat for the winter that is coming soon.|icons/me.png|audios/s2.mp3"),
+			item(SubType.SPEAKING, "|icons/me.png|audios/s3.mp3"),
 			item(SubType.TITLEBAR, "At the bank|talkset/bank.png"),
 			item(null, "Next, please.|icons/teller.png") });
 		string script = new Talkset1Generator(new MenuTagWriterOptions(), menu).toGen();

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using System.Xml;
 using DorlebexVoca.Manager;
 using UnityEngine;
 using Xunit;
@@ -203,6 +205,38 @@ public class ServerCallTests
 		Assert.Null(my.toMenuItems(false)[0]);
 		Assert.Equal(0, my.getActualTestCount());
 		Assert.True(new ResultMyCourse(new ResultHeader(" 201", "none"), "").hasNoCourse());
+
+		ResultImgPathList paths = new ResultImgPathList(new ResultHeader("100", "OK"),
+			new List<ImgPathItem> { new ImgPathItem(3, 0, "images/course3.png"), new ImgPathItem(0, 3, "images/group3.png") });
+		Assert.Equal("images/course3.png", paths.findPathByCourse(3));
+		Assert.Equal("images/group3.png", paths.findPathByWordgroup(3));
+	}
+
+	[Fact]
+	public void XmlWrittenWithMarkupCharactersAndDecimalsReadsBack()
+	{
+		SimpleXMLWriter w = new SimpleXMLWriter();
+		w.StartTag("request");
+		w.AppendTag("name", "Tom & <Jerry>");
+		w.AppendTagWithAttribute("item", "title", "say \"hi\" & go", "5 < 6");
+		w.AppendTag("rate", 1.5f.ToString(CultureInfo.InvariantCulture));
+		w.EndTagAll();
+		SimpleXMLReader r = new SimpleXMLReader(w.ToString());
+		XmlNode root = r.getNode("request");
+		Assert.Equal("Tom & <Jerry>", r.getString(root, "name"));
+		Assert.Equal("say \"hi\" & go", r.getAttributeString(r.getNode("item"), "title"));
+		Assert.Equal("5 < 6", r.getString(root, "item"));
+
+		// A device whose culture writes decimals with a comma.
+		CultureInfo was = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		try {
+			Assert.Equal(1.5f, r.getFloat(root, "rate"));
+		} finally {
+			CultureInfo.CurrentCulture = was;
+		}
 	}
 
 	[Fact]
