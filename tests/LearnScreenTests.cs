@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Scripts played on the learning screen (issue 6): quiz answers, auto-pass pages, toggles, piling and deleting.
+// Scripts played on the learning screen: quiz answers, auto-pass pages, toggles, piling and deleting.
 public class LearnScreenTests
 {
 	static ScreenLearn screen()

@@ -4,7 +4,7 @@ using Libs;
 using UnityEngine;
 using Xunit;
 
-// Scripts written by TagWriter read back by DorlebexReader (issue 4).
+// Scripts written by TagWriter read back by DorlebexReader.
 public class ScriptReadTests
 {
 	const string H = DorlebexReader.HEADER + "\r\n";

@@ -11,7 +11,7 @@ using DorlebexVoca.Manager;
 using UnityEngine;
 using Xunit;
 
-// Login, purchase record, user state and menu items from server results (issue 5).
+// Login, purchase record, user state and menu items from server results.
 public class ServerCallTests
 {
 	[Fact]
