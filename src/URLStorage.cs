@@ -13,9 +13,9 @@ public class URLStorage
 		return url;
 	}
 
-	public static void setURL(string url1)
+	public static void setURL(string url)
 	{
-		url = url1;
+		URLStorage.url = url;
 	}
 
 	public static string getYoutubeVideoID()
