@@ -62,9 +62,9 @@ public class SimpleXMLReader
 	/// <summary>
 	/// 속성값 가져오기. int
 	/// </summary>
-	public int? getAttributeInteger(XmlNode node, string tagname)
+	public int? getAttributeInteger(XmlNode node, string attname)
 	{
-		string str = getAttributeString(node, tagname);
+		string str = getAttributeString(node, attname);
 		if (str == null) return null;
 		int i;
 		try {
@@ -81,9 +81,9 @@ public class SimpleXMLReader
 	/// <summary>
 	/// 속성값 가져오기. Boolean
 	/// </summary>
-	public bool? getAttributeBoolean(XmlNode node, string tagname)
+	public bool? getAttributeBoolean(XmlNode node, string attname)
 	{
-		string str = getAttributeString(node, tagname);
+		string str = getAttributeString(node, attname);
 		if (str == null) return null;
 		str = str.Trim().ToLower();
 		// Only "true" in any case gives true; every other present value gives false.
@@ -107,7 +107,7 @@ public class SimpleXMLReader
 			// node's value is returned; an element with no content gives null.
 			XmlElement element = (node as XmlElement).GetElementsByTagName(tagname).Item(0) as XmlElement;
 			if (element != null) {
-				XmlNodeList childNodeList = (element as XmlNode).ChildNodes;
+				XmlNodeList childNodeList = element.ChildNodes;
 				if (childNodeList != null) {
 					XmlNode childNode = childNodeList.Item(0);
 					if (childNode != null) {
@@ -209,7 +209,7 @@ public class SimpleXMLReader
 		for (int i=0; i<nodeList.Count; i++) {
 			XmlElement element = nodeList.Item(i) as XmlElement;
 			if (element != null) {
-				XmlNodeList childNodeList = (element as XmlNode).ChildNodes;
+				XmlNodeList childNodeList = element.ChildNodes;
 				if (childNodeList != null) {
 					XmlNode childNode = childNodeList.Item(0);
 					if (childNode != null) {
