@@ -11,7 +11,7 @@ public class SimpleXMLWriter
 {
 	private const string newLine = "\r\n";
 	private const string xmlTag = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\r\n";
-	private const char tap = '\t';
+	private const char tab = '\t';
 	
 	private StringBuilder			stringBuilder;
 	private string					indent;
@@ -36,7 +36,7 @@ public class SimpleXMLWriter
 		tagStack.Push(tagName);
 		// Indent depth equals the number of open tags, so children of a tag opened at depth 1 are
 		// written with two tabs.
-		indent = new string(tap, tagStack.Count);
+		indent = new string(tab, tagStack.Count);
 	}
 	
 	/// <summary>
@@ -46,7 +46,7 @@ public class SimpleXMLWriter
 	{
 		// Extra EndTag calls are ignored once every tag is closed.
 		if (tagStack.Count > 0) {
-			indent = new string(tap, tagStack.Count - 1);
+			indent = new string(tab, tagStack.Count - 1);
 			stringBuilder.Append(indent + "</" + tagStack.Pop() + ">\r\n");
 		}
 	}
@@ -63,7 +63,7 @@ public class SimpleXMLWriter
 		}
 		
 		while(tagStack.Count > 0) {
-			indent = new string(tap, tagStack.Count - 1);
+			indent = new string(tab, tagStack.Count - 1);
 			string tag = tagStack.Pop();
 			stringBuilder.Append(indent + "</" + tag + ">\r\n");
 			// Without a name, or with a name not on the stack, every open tag is closed.
