@@ -82,7 +82,7 @@ public class DorlebexReader
     {
         if (line != null)
         {
-            if (line.StartsWith("[") && line.EndsWith("]"))
+            if (line.StartsWith(PAGE_START) && line.EndsWith(PAGE_END))
             {
                 // line is pagename
 
