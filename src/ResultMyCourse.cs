@@ -83,19 +83,19 @@ public class ResultMyCourse {
     /// </summary>
     public List<MenuItem> toMenuItems(bool toPartList)
     {
-        List<MenuItem> arr = new List<MenuItem>();
+        List<MenuItem> menuItems = new List<MenuItem>();
         if (courses != null)
         {
             foreach (ResultCourse course in courses)
             {
-                arr.Add(course.toMenuItem(toPartList));
+                menuItems.Add(course.toMenuItem(toPartList));
             }
         }
         if (resultActual != null)
         {
-            arr.Add(resultActual.toMenuItem());
+            menuItems.Add(resultActual.toMenuItem());
         }
-        return arr;
+        return menuItems;
     }
     
     
