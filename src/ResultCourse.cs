@@ -169,9 +169,9 @@ public class ResultCourse {
             return new MenuItem(type, key, name, null, getIcon(), null, "partlist", 1, "").withObject(this);
         }
         
-        MenuType type2 = MenuType.COURSE;
-        MenuKey key2 = new MenuKey(resultDirectPart.wpart+"", type2);
-        return new MenuItem(type2, key2, name, null, getIcon(), null, "course", 1, "").withObject(this);
+        MenuType courseMenuType = MenuType.COURSE;
+        MenuKey courseKey = new MenuKey(resultDirectPart.wpart+"", courseMenuType);
+        return new MenuItem(courseMenuType, courseKey, name, null, getIcon(), null, "course", 1, "").withObject(this);
     }
 
     /// <summary>
