@@ -147,17 +147,17 @@ public class CollocationsContentsGenerator : DataGenerator
 			{
 				// The phrase shows for 1.5 short-rate seconds, the meaning takes over from 1.6 to
 				// 2.5 seconds, and then the phrase comes back from 2.6 seconds.
-				TagText item2 = new TagText(collocation.SNT_text).withDelay(0, (int)(1500 * options.getShortRate())).withPosition(500, x).withFont(Mathf.RoundToInt(49), "white", "#FFFF00");
+				TagText item2 = new TagText(collocation.SNT_text).withDelay(0, (int)(1500 * options.getShortRate())).withPosition(500, x).withFont(49, "white", "#FFFF00");
 				if (options.IsFloating()) item2 = item2.addEffect(EffectType.FLOATING);
 				tagPage.add(item2);
 
-				tagPage.add(new TagText(collocation.SNT_meaning).withDelay((int)(1600 * options.getShortRate()), (int)(2500 * options.getShortRate())).withPosition(500, 90).withFont(Mathf.RoundToInt(52.5f), "white", "#FFFF00"));
-				tagPage.add(new TagText(collocation.SNT_text).withDelay((int)(2600 * options.getShortRate())).withPosition(500, x).withFont(Mathf.RoundToInt(49), "white", "#FFFF00"));
+				tagPage.add(new TagText(collocation.SNT_meaning).withDelay((int)(1600 * options.getShortRate()), (int)(2500 * options.getShortRate())).withPosition(500, 90).withFont(52, "white", "#FFFF00"));
+				tagPage.add(new TagText(collocation.SNT_text).withDelay((int)(2600 * options.getShortRate())).withPosition(500, x).withFont(49, "white", "#FFFF00"));
 			}
 			else
 			{
-				TagText item3 = new TagText(cutlist[0]).withDelay(0, (int)(1500 * options.getShortRate())).withPosition(500, x - lineheight / 2).withFont(Mathf.RoundToInt(49), "white", "#FFFF00");
-				TagText item4 = new TagText(cutlist[1]).withDelay(0, (int)(1500 * options.getShortRate())).withPosition(500, x + lineheight / 2).withFont(Mathf.RoundToInt(49), "white", "#FFFF00");
+				TagText item3 = new TagText(cutlist[0]).withDelay(0, (int)(1500 * options.getShortRate())).withPosition(500, x - lineheight / 2).withFont(49, "white", "#FFFF00");
+				TagText item4 = new TagText(cutlist[1]).withDelay(0, (int)(1500 * options.getShortRate())).withPosition(500, x + lineheight / 2).withFont(49, "white", "#FFFF00");
 				if (options.IsFloating())
 				{
 					item3 = item3.addEffect(EffectType.FLOATING);
@@ -166,9 +166,9 @@ public class CollocationsContentsGenerator : DataGenerator
 				tagPage.add(item3);
 				tagPage.add(item4);
 
-				tagPage.add(new TagText(collocation.SNT_meaning).withDelay((int)(1600 * options.getShortRate()), (int)(2500 * options.getShortRate())).withPosition(500, 90).withFont(Mathf.RoundToInt(52.5f), "white", "#FFFF00"));
-				tagPage.add(new TagText(cutlist[0]).withDelay((int)(2600 * options.getShortRate())).withPosition(500, x - lineheight / 2).withFont(Mathf.RoundToInt(49), "white", "#FFFF00"));
-				tagPage.add(new TagText(cutlist[1]).withDelay((int)(2600 * options.getShortRate())).withPosition(500, x + lineheight / 2).withFont(Mathf.RoundToInt(49), "white", "#FFFF00"));
+				tagPage.add(new TagText(collocation.SNT_meaning).withDelay((int)(1600 * options.getShortRate()), (int)(2500 * options.getShortRate())).withPosition(500, 90).withFont(52, "white", "#FFFF00"));
+				tagPage.add(new TagText(cutlist[0]).withDelay((int)(2600 * options.getShortRate())).withPosition(500, x - lineheight / 2).withFont(49, "white", "#FFFF00"));
+				tagPage.add(new TagText(cutlist[1]).withDelay((int)(2600 * options.getShortRate())).withPosition(500, x + lineheight / 2).withFont(49, "white", "#FFFF00"));
 			}
 		}
 

@@ -150,7 +150,7 @@ public class Eng2engContentsGenerator :DataGenerator{
                     TagImage bg = new TagImage( "sys_images/bg_black.png" ).withPosition( 
                         new Position( 500 , 900 , 1000 , height)
                     );
-                    TagText entry = new TagText( lines[0] ).withPosition( 500 , 900 ).withAlign( Halign.CENTER ).withFont( Mathf.RoundToInt(49) , "#FFFFFF" , "#FFFF00" );
+                    TagText entry = new TagText( lines[0] ).withPosition( 500 , 900 ).withAlign( Halign.CENTER ).withFont( 49 , "#FFFFFF" , "#FFFF00" );
                     if ( options.IsFloating() ){
                         entry=entry.addEffect( EffectType.FLOATING );
                     }
@@ -162,11 +162,11 @@ public class Eng2engContentsGenerator :DataGenerator{
                     TagImage bg = new TagImage( "sys_images/bg_black.png" ).withPosition( 
                         new Position( 500 , 900 , 1000 , height)
                     );
-                    TagText entry = new TagText( lines[0] ).withPosition( 500 , 860 ).withAlign( Halign.CENTER ).withFont( Mathf.RoundToInt(49) , "#FFFFFF" , "#FFFF00" );
+                    TagText entry = new TagText( lines[0] ).withPosition( 500 , 860 ).withAlign( Halign.CENTER ).withFont( 49 , "#FFFFFF" , "#FFFF00" );
                     if ( options.IsFloating() ){
                         entry=entry.addEffect( EffectType.FLOATING );
                     }
-                    TagText entry2 = new TagText( lines[1] ).withPosition( 500 , 940 ).withAlign( Halign.CENTER ).withFont( Mathf.RoundToInt(49) , "#FFFFFF" , "#FFFF00" );
+                    TagText entry2 = new TagText( lines[1] ).withPosition( 500 , 940 ).withAlign( Halign.CENTER ).withFont( 49 , "#FFFFFF" , "#FFFF00" );
                     if ( options.IsFloating() ){
                         entry2=entry2.addEffect( EffectType.FLOATING );
                     }

@@ -27,7 +27,7 @@ public class EtymologyFirstGenerator : DataGenerator{
 
 		p.add( new TagImage( "images/learning_bg.png" ) );
 		p.add( new TagImage( "sys_images/ety_first.png" ) );
-		p.add( new TagText( word.getEntry() ).withPosition( 500 , 350 ).withFont( Mathf.RoundToInt( 70 ) , "#FFFF00" ) );
+		p.add( new TagText( word.getEntry() ).withPosition( 500 , 350 ).withFont( 70 , "#FFFF00" ) );
 		for ( int i= 0 ; i< entry_parts.Count ; i ++ ){
 			// The parts are spaced 300 units apart starting at x 350, so two parts sit at 350 and
 			// 650. A third part would land at 950, near the right edge.

@@ -32,10 +32,10 @@ public class EtymologyLastGenerator : DataGenerator{
 		// Always reads parts 0 and 1, so entry_parts needs at least two items.
 		for ( int i= 0 ; i <= 1 ; i++ ){
 			p.add( new TagText( entry_parts[i] ).withPosition( EtymologyPartGenerator.getTabTitlex( i ) ,  EtymologyPartGenerator.getTabTitley()).
-				withFont( Mathf.RoundToInt( 56 ) , "white" , "#FFFF00" )
+				withFont( 56 , "white" , "#FFFF00" )
 			);
 			p.add( new TagText( word.getEtyMorMeaning( i ) ).withPosition( EtymologyPartGenerator.getTabTitlex( i ) , EtymologyPartGenerator.getTabSubTitley() ).withAlign( Halign.CENTER ).
-				withFont( Mathf.RoundToInt( 35 ) , "white" , "#FFFF00" )
+				withFont( 35 , "white" , "#FFFF00" )
 			);
 		}
 
@@ -57,7 +57,7 @@ public class EtymologyLastGenerator : DataGenerator{
 			if ( word.etymology!=null && word.etymology.ety_summary!=null && word.etymology.ety_summary.ETY_summary_meaning!=null ){
 				p.add( new TagImage( "sys_images/ety_box.png" ).withLabel( word.etymology.ety_summary.ETY_summary_meaning )
 					.withPosition( new Position( 500 , height + hight_of_line ) ).withDelay( waittime_primary ) 
-					.withFont( Mathf.RoundToInt( 49 ) , "white" , "#FFFF00" )
+					.withFont( 49 , "white" , "#FFFF00" )
 				);
 			}
 			p.add( new TagImage( "sys_images/ety_arrow.png" )
@@ -66,7 +66,7 @@ public class EtymologyLastGenerator : DataGenerator{
 			//エントリーだけ先に表示し、 ワンテンポおいて単語の意味を表示する
 			p.add( new TagImage( "sys_images/ety_box.png" ).withLabel( "^"+word.getEntry() + "^ : " + word.getMeaning() )
 					.withPosition( new Position( 500 , height + hight_of_line*3 ) ).withDelay( waittime_middle ) 
-					.withFont( Mathf.RoundToInt( 56 ) , "white" , "#FFFF00" )
+					.withFont( 56 , "white" , "#FFFF00" )
 			);
 			p.add( new TagImage( "sys_images/ety_box.png" )
 					.withPosition( new Position( 500 , height + hight_of_line*3 ) ).withDelay( waittime_middle ) 
@@ -74,7 +74,7 @@ public class EtymologyLastGenerator : DataGenerator{
 			
 			p.add( new TagText( "^"+word.getEntry() + "^ : " + word.getMeaning() )
 					.withPosition( new Position( 500 , height + hight_of_line*3 ) ).withDelay( waittime_middle ) 
-					.withFont( Mathf.RoundToInt( 56 ) , "white" , "#FFFF00" )
+					.withFont( 56 , "white" , "#FFFF00" )
 			);
 		}
 

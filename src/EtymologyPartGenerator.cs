@@ -81,17 +81,17 @@ public class EtymologyPartGenerator : DataGenerator{
 			if ( mor_idx == 1 ){
 				//１つ前の単語も表示しておく
 				p.add( new TagText( mor_parts[0] ).withPosition( EtymologyPartGenerator.getTabTitlex( 0 ) ,  EtymologyPartGenerator.getTabTitley()).withAlign( Halign.CENTER ).
-					withFont( Mathf.RoundToInt( 56 ) , "gray" , "#999900" )
+					withFont( 56 , "gray" , "#999900" )
 				);
 				p.add( new TagText( word.getEtyMorMeaning( 0 ) ).withPosition( EtymologyPartGenerator.getTabTitlex( 0 ) , EtymologyPartGenerator.getTabSubTitley() ).withAlign( Halign.CENTER ).
-					withFont( Mathf.RoundToInt( 35 ) , "gray" , "#999900" )
+					withFont( 35 , "gray" , "#999900" )
 				);
 			}
 			p.add( new TagText( mor_parts[mor_idx] ).withPosition( EtymologyPartGenerator.getTabTitlex( mor_idx ) ,  EtymologyPartGenerator.getTabTitley()).withAlign( Halign.CENTER ).
-				withFont( Mathf.RoundToInt( 56 ) , "white" , "#FFFF00" )
+				withFont( 56 , "white" , "#FFFF00" )
 			);
 			p.add( new TagText( word.getEtyMorMeaning( mor_idx ) ).withPosition( 500 , 500 ).withAlign( Halign.CENTER ).
-				withFont( Mathf.RoundToInt( 56 ) , "white" , "#FFFF00" )
+				withFont( 56 , "white" , "#FFFF00" )
 			);
 
 			if ( ety_part.ety_infos.hasNarrationUrl() ){
@@ -122,25 +122,25 @@ public class EtymologyPartGenerator : DataGenerator{
 			if ( mor_idx == 1 ){
 				//１つ前の単語も表示しておく
 				p.add( new TagText( mor_parts[0] ).withPosition( EtymologyPartGenerator.getTabTitlex( 0 ) ,  EtymologyPartGenerator.getTabTitley()).withAlign( Halign.CENTER ).
-					withFont( Mathf.RoundToInt( 56 ) , "gray" , "#999900" )
+					withFont( 56 , "gray" , "#999900" )
 				);
 				p.add( new TagText( word.getEtyMorMeaning( 0 ) ).withPosition( EtymologyPartGenerator.getTabTitlex( 0 ) , EtymologyPartGenerator.getTabSubTitley() ).withAlign( Halign.CENTER ).
-					withFont( Mathf.RoundToInt( 35 ) , "gray" , "#999900" )
+					withFont( 35 , "gray" , "#999900" )
 				);
 			}
 			p.add( new TagText( mor_parts[mor_idx] ).withPosition( EtymologyPartGenerator.getTabTitlex( mor_idx ) ,  EtymologyPartGenerator.getTabTitley()).withAlign( Halign.CENTER ).
-				withFont( Mathf.RoundToInt( 56 ) , "white" , "#FFFF00" )
+				withFont( 56 , "white" , "#FFFF00" )
 			);
 			p.add( new TagText( word.getEtyMorMeaning( mor_idx ) ).withPosition( EtymologyPartGenerator.getTabTitlex( mor_idx ) , EtymologyPartGenerator.getTabSubTitley() ).withAlign( Halign.CENTER ).
-				withFont( Mathf.RoundToInt( 35 ) , "white" , "#FFFF00" )
+				withFont( 35 , "white" , "#FFFF00" )
 			);
 
 			//ここから
 			p.add( new TagText( ety_part.ety_chineses.ety_chinese.ety_chinese_text ).withPosition( 500 , 500 ).withAlign( Halign.CENTER ).
-				withFont( Mathf.RoundToInt( 91 ) , "WHITE" , "#FFFF00" )
+				withFont( 91 , "WHITE" , "#FFFF00" )
 			);
 			p.add( new TagText( ety_part.ety_chineses.ety_chinese.ety_chinese_meaning ).withPosition( 500 , 650 ).withAlign( Halign.CENTER ).
-				withFont( Mathf.RoundToInt( 56 ) , "white" , "#FFFF00" )
+				withFont( 56 , "white" , "#FFFF00" )
 			);
 
 			p.add( new TagAutoNextPage("$PAGEID_NEXT_SYMBOL$" , (int)( 2000 * options.getShortRate() )  ) );
@@ -161,17 +161,17 @@ public class EtymologyPartGenerator : DataGenerator{
 			if ( mor_idx == 1 ){
 				//１つ前の単語も表示しておく
 				p.add( new TagText( mor_parts[0] ).withPosition( EtymologyPartGenerator.getTabTitlex( 0 ) ,  EtymologyPartGenerator.getTabTitley()).withAlign( Halign.CENTER ).
-					withFont( Mathf.RoundToInt( 56 ) , "gray" , "#999900" )
+					withFont( 56 , "gray" , "#999900" )
 				);
 				p.add( new TagText( word.getEtyMorMeaning( 0 ) ).withPosition( EtymologyPartGenerator.getTabTitlex( 0 ) , EtymologyPartGenerator.getTabSubTitley() ).withAlign( Halign.CENTER ).
-					withFont( Mathf.RoundToInt( 35 ) , "gray" , "#999900" )
+					withFont( 35 , "gray" , "#999900" )
 				);
 			}
 			p.add( new TagText( mor_parts[mor_idx] ).withPosition( EtymologyPartGenerator.getTabTitlex( mor_idx ) ,  EtymologyPartGenerator.getTabTitley()).withAlign( Halign.CENTER ).
-				withFont( Mathf.RoundToInt( 56 ) , "white" , "#FFFF00" )
+				withFont( 56 , "white" , "#FFFF00" )
 			);
 			p.add( new TagText( word.getEtyMorMeaning( mor_idx ) ).withPosition( EtymologyPartGenerator.getTabTitlex( mor_idx ) , EtymologyPartGenerator.getTabSubTitley() ).withAlign( Halign.CENTER ).
-				withFont( Mathf.RoundToInt( 35 ) , "white" , "#FFFF00" )
+				withFont( 35 , "white" , "#FFFF00" )
 			);
 
 			//ここから
@@ -194,17 +194,17 @@ public class EtymologyPartGenerator : DataGenerator{
 			if ( mor_idx == 1 ){
 				//１つ前の単語も表示しておく
 				p.add( new TagText( mor_parts[0] ).withPosition( EtymologyPartGenerator.getTabTitlex( 0 ) ,  EtymologyPartGenerator.getTabTitley()).withAlign( Halign.CENTER ).
-					withFont( Mathf.RoundToInt( 56 ) , "gray" , "#999900" )
+					withFont( 56 , "gray" , "#999900" )
 				);
 				p.add( new TagText( word.getEtyMorMeaning( 0 ) ).withPosition( EtymologyPartGenerator.getTabTitlex( 0 ) , EtymologyPartGenerator.getTabSubTitley() ).withAlign( Halign.CENTER ).
-					withFont( Mathf.RoundToInt( 35 ) , "gray" , "#999900" )
+					withFont( 35 , "gray" , "#999900" )
 				);
 			}
 			p.add( new TagText( mor_parts[mor_idx] ).withPosition( EtymologyPartGenerator.getTabTitlex( mor_idx ) ,  EtymologyPartGenerator.getTabTitley()).withAlign( Halign.CENTER ).
-				withFont( Mathf.RoundToInt( 56 ) , "white" , "#FFFF00" )
+				withFont( 56 , "white" , "#FFFF00" )
 			);
 			p.add( new TagText( word.getEtyMorMeaning( mor_idx ) ).withPosition( EtymologyPartGenerator.getTabTitlex( mor_idx ) , EtymologyPartGenerator.getTabSubTitley() ).withAlign( Halign.CENTER ).
-				withFont( Mathf.RoundToInt( 35 ) , "white" , "#FFFF00" )
+				withFont( 35 , "white" , "#FFFF00" )
 			);
 			
 			int cnt= 0 ;
@@ -217,11 +217,11 @@ public class EtymologyPartGenerator : DataGenerator{
 				int wait_time = cnt * delaytime;			
 				p.add( new TagText( sibling.ETY_sibling_text ).withDelay( wait_time ).withPosition( 100 , 500+100*cnt ).
 					withAlign( Halign.LEFT ).
-					withFont( Mathf.RoundToInt( 56 ) , "white" , "#FFFF00" )
+					withFont( 56 , "white" , "#FFFF00" )
 				);
 				p.add( new TagText( sibling.ETY_sibling_meaning ).withDelay( wait_time ).withPosition( 450 , 500+100*cnt ).
 					withAlign( Halign.LEFT ).
-					withFont( Mathf.RoundToInt( 42 ) , "white" , "#FFFF00" )
+					withFont( 42 , "white" , "#FFFF00" )
 				);
 
 				TagSound sound = new TagSound();
