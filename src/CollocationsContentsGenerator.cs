@@ -56,12 +56,12 @@ public class CollocationsContentsGenerator : DataGenerator
 
 			// Each phrase has a normal page (picture and first sound), a next page stacked on it
 			// (the rest of the sounds and text), and a history page for browsing.
-			TagPage leftItemPage = new TagPage(getPageid(i, lastSeq), PageType.NORMAL);
-			leftItemPage.setAutoPassPage("$PAGEID_NEXT_SYMBOL$", new Condition(AppTagWriterConf.getEntryTestPassVar(word.getEntry(), word.getEntryidx().Value), ConditionSign.EQUALS, "pass"));
-			if (makePageGen(leftItemPage, word.collocations[i], i, lastSeq)) dorlebex.add(leftItemPage);
+			TagPage normalItemPage = new TagPage(getPageid(i, lastSeq), PageType.NORMAL);
+			normalItemPage.setAutoPassPage("$PAGEID_NEXT_SYMBOL$", new Condition(AppTagWriterConf.getEntryTestPassVar(word.getEntry(), word.getEntryidx().Value), ConditionSign.EQUALS, "pass"));
+			if (makePageGen(normalItemPage, word.collocations[i], i, lastSeq)) dorlebex.add(normalItemPage);
 
-			TagPage rightItemPage = new TagPage(getPageidNext(i, lastSeq), PageType.NEXT);
-			if (makePageGen(rightItemPage, word.collocations[i], i, lastSeq)) dorlebex.add(rightItemPage);
+			TagPage nextItemPage = new TagPage(getPageidNext(i, lastSeq), PageType.NEXT);
+			if (makePageGen(nextItemPage, word.collocations[i], i, lastSeq)) dorlebex.add(nextItemPage);
 
 			if (!options.isWithoutStop())
 			{
@@ -129,46 +129,46 @@ public class CollocationsContentsGenerator : DataGenerator
 
 		if (collocation.getImgSize() > 0)
 		{
-			TagImage item1 = new TagImage(new string[] { collocation.SNT_IMGs[0].getImgUrl_forService() }).withPosition(new Position(500, 582, 800, 800, false));
-			if (options.IsFloating()) item1 = item1.addEffect(EffectType.FLOATING);
-			if (tagPage.isNormalOrHistory()) tagPage.add(item1);
+			TagImage phraseImage = new TagImage(new string[] { collocation.SNT_IMGs[0].getImgUrl_forService() }).withPosition(new Position(500, 582, 800, 800, false));
+			if (options.IsFloating()) phraseImage = phraseImage.addEffect(EffectType.FLOATING);
+			if (tagPage.isNormalOrHistory()) tagPage.add(phraseImage);
 		}
 		if (tagPage.isNextOrHistory())
 		{
-			TagImage item0 = new TagImage("sys_images/black_40t.png").withPosition(new Position(500, 100, 1000, 160, true));
-			if (options.IsFloating()) item0 = item0.addEffect(EffectType.FLOATING);
-			tagPage.add(item0);
+			TagImage textBand = new TagImage("sys_images/black_40t.png").withPosition(new Position(500, 100, 1000, 160, true));
+			if (options.IsFloating()) textBand = textBand.addEffect(EffectType.FLOATING);
+			tagPage.add(textBand);
 
 			// Text over 45 characters is split into two lines set 40 units above and below y 90.
 			List<string> cutlist = StringCutter.cutInHalfIfLong(collocation.SNT_text, 45);
-			int x = 90;
+			int y = 90;
 			int lineheight = 80;
 			if (cutlist.Count == 1)
 			{
 				// The phrase shows for 1.5 short-rate seconds, the meaning takes over from 1.6 to
 				// 2.5 seconds, and then the phrase comes back from 2.6 seconds.
-				TagText item2 = new TagText(collocation.SNT_text).withDelay(0, (int)(1500 * options.getShortRate())).withPosition(500, x).withFont(49, "white", "#FFFF00");
-				if (options.IsFloating()) item2 = item2.addEffect(EffectType.FLOATING);
-				tagPage.add(item2);
+				TagText phraseText = new TagText(collocation.SNT_text).withDelay(0, (int)(1500 * options.getShortRate())).withPosition(500, y).withFont(49, "white", "#FFFF00");
+				if (options.IsFloating()) phraseText = phraseText.addEffect(EffectType.FLOATING);
+				tagPage.add(phraseText);
 
 				tagPage.add(new TagText(collocation.SNT_meaning).withDelay((int)(1600 * options.getShortRate()), (int)(2500 * options.getShortRate())).withPosition(500, 90).withFont(52, "white", "#FFFF00"));
-				tagPage.add(new TagText(collocation.SNT_text).withDelay((int)(2600 * options.getShortRate())).withPosition(500, x).withFont(49, "white", "#FFFF00"));
+				tagPage.add(new TagText(collocation.SNT_text).withDelay((int)(2600 * options.getShortRate())).withPosition(500, y).withFont(49, "white", "#FFFF00"));
 			}
 			else
 			{
-				TagText item3 = new TagText(cutlist[0]).withDelay(0, (int)(1500 * options.getShortRate())).withPosition(500, x - lineheight / 2).withFont(49, "white", "#FFFF00");
-				TagText item4 = new TagText(cutlist[1]).withDelay(0, (int)(1500 * options.getShortRate())).withPosition(500, x + lineheight / 2).withFont(49, "white", "#FFFF00");
+				TagText firstLineText = new TagText(cutlist[0]).withDelay(0, (int)(1500 * options.getShortRate())).withPosition(500, y - lineheight / 2).withFont(49, "white", "#FFFF00");
+				TagText secondLineText = new TagText(cutlist[1]).withDelay(0, (int)(1500 * options.getShortRate())).withPosition(500, y + lineheight / 2).withFont(49, "white", "#FFFF00");
 				if (options.IsFloating())
 				{
-					item3 = item3.addEffect(EffectType.FLOATING);
-					item4 = item4.addEffect(EffectType.FLOATING);
+					firstLineText = firstLineText.addEffect(EffectType.FLOATING);
+					secondLineText = secondLineText.addEffect(EffectType.FLOATING);
 				}
-				tagPage.add(item3);
-				tagPage.add(item4);
+				tagPage.add(firstLineText);
+				tagPage.add(secondLineText);
 
 				tagPage.add(new TagText(collocation.SNT_meaning).withDelay((int)(1600 * options.getShortRate()), (int)(2500 * options.getShortRate())).withPosition(500, 90).withFont(52, "white", "#FFFF00"));
-				tagPage.add(new TagText(cutlist[0]).withDelay((int)(2600 * options.getShortRate())).withPosition(500, x - lineheight / 2).withFont(49, "white", "#FFFF00"));
-				tagPage.add(new TagText(cutlist[1]).withDelay((int)(2600 * options.getShortRate())).withPosition(500, x + lineheight / 2).withFont(49, "white", "#FFFF00"));
+				tagPage.add(new TagText(cutlist[0]).withDelay((int)(2600 * options.getShortRate())).withPosition(500, y - lineheight / 2).withFont(49, "white", "#FFFF00"));
+				tagPage.add(new TagText(cutlist[1]).withDelay((int)(2600 * options.getShortRate())).withPosition(500, y + lineheight / 2).withFont(49, "white", "#FFFF00"));
 			}
 		}
 
