@@ -52,8 +52,6 @@ public class CollocationsContentsGenerator : DataGenerator
 		int lastSeq = cnt - 1;
 		for (int i = 0; i < cnt; i++)
 		{
-			Collocation con = word.collocations[i];
-
 			// Each phrase has a normal page (picture and first sound), a next page stacked on it
 			// (the rest of the sounds and text), and a history page for browsing.
 			TagPage normalItemPage = new TagPage(getPageid(i, lastSeq), PageType.NORMAL);
