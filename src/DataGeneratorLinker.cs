@@ -23,19 +23,19 @@ public class DataGeneratorLinker : System.Collections.Generic.List<DataGenerator
 	public bool link()
 	{
 		System.Text.StringBuilder sb = new System.Text.StringBuilder(HEADER + DataGenerator.lineSeparator + DataGenerator.lineSeparator);
-		DataGenerator prevGen = null, al = null;
+		DataGenerator prevGen = null, gen = null;
 		// The last-page placeholder is filled only when there are at least two generators.
 		DataGenerator lastGen = (this.Count > 1 ? this[this.Count - 1] : null);
 		for (int i = 0; i < this.Count; i++)
 		{
-			al = this[i];
-			if (al == null) continue;
+			gen = this[i];
+			if (gen == null) continue;
 			if (prevGen != null)
 			{
-				sb.Append(prevGen.symbol2real(al.getFirstPageid(), prevGen.getSkiptoPageid()));
+				sb.Append(prevGen.symbol2real(gen.getFirstPageid(), prevGen.getSkiptoPageid()));
 				sb.Append(DataGenerator.lineSeparator);
 			}
-			prevGen = al;
+			prevGen = gen;
 		}
 		if (prevGen != null) sb.Append(prevGen.getGenstring());
 		linked_string = sb.ToString();
