@@ -103,7 +103,7 @@ public class BasicTestQuizGenerator : DataGenerator
 		if (word.isBasicImage()) initQuizItems(false);
 		else initQuizItems(true);
 
-		TagDorlebex dorlebex = new TagDorlebex("basicTestQuiz"); ;
+		TagDorlebex dorlebex = new TagDorlebex("basicTestQuiz");
 		TagPage questionPage = getQuestionGen();
 		TagPage correctPage = getCorrectGen();
 		List<TagPage> incorrectPageList = getIncorrectGenList();
