@@ -173,10 +173,10 @@ public class BasicTestQuizGenerator : DataGenerator
 		// choices); a wrong pick always goes to the first incorrect page.
 		if (options.IsAutomation())
 		{
-			bool trueOrFalse = options.nextSeq() % 2 == 0 || wrongXY.Length == 0;
+			bool isCorrect = options.nextSeq() % 2 == 0 || wrongXY.Length == 0;
 			int delay = (int)(1000 * options.getShortRate());
-			tagPage.add(new TagSound(trueOrFalse ? "sys_audios/effect_correct.mp3" : "sys_audios/effect_incorrect.mp3").withDelay(delay));
-			tagPage.add(new TagAutoNextPage((trueOrFalse ? getPageidCorrect() : getPageidIncorrect(0)), delay));
+			tagPage.add(new TagSound(isCorrect ? "sys_audios/effect_correct.mp3" : "sys_audios/effect_incorrect.mp3").withDelay(delay));
+			tagPage.add(new TagAutoNextPage((isCorrect ? getPageidCorrect() : getPageidIncorrect(0)), delay));
 		}
 		return tagPage;
 	}
