@@ -62,16 +62,16 @@ public class Eng2engContentsGenerator :DataGenerator{
         //eng2eng-def-def-italic
         List<TortevioFont> fonts_definition = new List<TortevioFont>();
         if ( word.eng2eng.definition != null ){ 
-            TortevioString bs1 = new TortevioString( 50 , "white" , "#FFFF00" );
-            bs1.setLineWidth( 1000 );
-            fonts_definition = bs1.setString( word.eng2eng.definition );
+            TortevioString def_string = new TortevioString( 50 , "white" , "#FFFF00" );
+            def_string.setLineWidth( 1000 );
+            fonts_definition = def_string.setString( word.eng2eng.definition );
         }
         //eng2eng-def-definition
-        bool isShowDef2 = word.eng2eng.synonyms != null && word.eng2eng.synonyms.CompareTo( word.getEntry() ) != 0;
+        bool isShowSynonyms = word.eng2eng.synonyms != null && word.eng2eng.synonyms.CompareTo( word.getEntry() ) != 0;
         // The backing box is 70 units per row: 3 rows for the entry, plus half a row when the
         // synonym line shows, plus one row per definition line. Two definition lines with a
         // synonym give 70 * 5.5 = 385.
-        int defbg_height = Mathf.RoundToInt( (70) * ( ( isShowDef2 ? 3.5f : 3 ) + fonts_definition.Count ) );
+        int defbg_height = Mathf.RoundToInt( (70) * ( ( isShowSynonyms ? 3.5f : 3 ) + fonts_definition.Count ) );
         p.add( new TagImage("sys_images/bg_black_50.png").withPosition( new Position( 500 , 500 , 1000 , defbg_height ) ) );
         // Puts the entry 0.8 of a row below the top of the box, which is centred at y 500. With
         // height 385: 500 - 193 + 56 = 363.
@@ -81,7 +81,7 @@ public class Eng2engContentsGenerator :DataGenerator{
             .addEffect( EffectType.FLOATING )
             .withPosition( 97 , base_entry_y ).withAlign( Halign.LEFT )
         );
-        if ( isShowDef2 ){
+        if ( isShowSynonyms ){
             // The synonym line goes 1.2 rows (84 units) below the entry.
             TagText tag = new TagText( word.eng2eng.synonyms ).addEffect( EffectType.FLOATING )
                 .withPosition( 128 , Mathf.RoundToInt( base_entry_y + 70 * 1.2f ) ).withAlign( Halign.LEFT ).withFont( 50 , "#e5a001" , "00ffff" );
@@ -150,29 +150,29 @@ public class Eng2engContentsGenerator :DataGenerator{
                     TagImage bg = new TagImage( "sys_images/bg_black.png" ).withPosition( 
                         new Position( 500 , 900 , 1000 , height)
                     );
-                    TagText entry = new TagText( lines[0] ).withPosition( 500 , 900 ).withAlign( Halign.CENTER ).withFont( 49 , "#FFFFFF" , "#FFFF00" );
+                    TagText sentence_line1 = new TagText( lines[0] ).withPosition( 500 , 900 ).withAlign( Halign.CENTER ).withFont( 49 , "#FFFFFF" , "#FFFF00" );
                     if ( options.IsFloating() ){
-                        entry=entry.addEffect( EffectType.FLOATING );
+                        sentence_line1=sentence_line1.addEffect( EffectType.FLOATING );
                     }
                     p2.add( bg );
-                    p2.add( entry );
+                    p2.add( sentence_line1 );
                 }
                 else if ( lines.Count>=2 ){
                     int height = 175;
                     TagImage bg = new TagImage( "sys_images/bg_black.png" ).withPosition( 
                         new Position( 500 , 900 , 1000 , height)
                     );
-                    TagText entry = new TagText( lines[0] ).withPosition( 500 , 860 ).withAlign( Halign.CENTER ).withFont( 49 , "#FFFFFF" , "#FFFF00" );
+                    TagText sentence_line1 = new TagText( lines[0] ).withPosition( 500 , 860 ).withAlign( Halign.CENTER ).withFont( 49 , "#FFFFFF" , "#FFFF00" );
                     if ( options.IsFloating() ){
-                        entry=entry.addEffect( EffectType.FLOATING );
+                        sentence_line1=sentence_line1.addEffect( EffectType.FLOATING );
                     }
-                    TagText entry2 = new TagText( lines[1] ).withPosition( 500 , 940 ).withAlign( Halign.CENTER ).withFont( 49 , "#FFFFFF" , "#FFFF00" );
+                    TagText sentence_line2 = new TagText( lines[1] ).withPosition( 500 , 940 ).withAlign( Halign.CENTER ).withFont( 49 , "#FFFFFF" , "#FFFF00" );
                     if ( options.IsFloating() ){
-                        entry2=entry2.addEffect( EffectType.FLOATING );
+                        sentence_line2=sentence_line2.addEffect( EffectType.FLOATING );
                     }
                     p2.add( bg );
-                    p2.add( entry );
-                    p2.add( entry2 );
+                    p2.add( sentence_line1 );
+                    p2.add( sentence_line2 );
                 }
             }
 
