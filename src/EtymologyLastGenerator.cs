@@ -48,32 +48,32 @@ public class EtymologyLastGenerator : DataGenerator{
 		// page shows just the parts and the next button.
 		if ( word.getPronunciationSize()>0 ){
 			p.add( new TagSound( word.pronunciations[0].getProUrl_forService() ) );
-			int height = 350;
+			int first_row_y = 350;
 			// The rows step 140 down from y 350: arrow at 350, summary at 490, arrow at 630, word
 			// meaning at 770.
-			int hight_of_line = 140;
-			p.add( new TagImage( "sys_images/ety_arrow.png" ).withPosition( new Position( 500 , height ) )
+			int height_of_line = 140;
+			p.add( new TagImage( "sys_images/ety_arrow.png" ).withPosition( new Position( 500 , first_row_y ) )
 				.withDelay( waittime_primary ) );
 			if ( word.etymology!=null && word.etymology.ety_summary!=null && word.etymology.ety_summary.ETY_summary_meaning!=null ){
 				p.add( new TagImage( "sys_images/ety_box.png" ).withLabel( word.etymology.ety_summary.ETY_summary_meaning )
-					.withPosition( new Position( 500 , height + hight_of_line ) ).withDelay( waittime_primary ) 
+					.withPosition( new Position( 500 , first_row_y + height_of_line ) ).withDelay( waittime_primary ) 
 					.withFont( 49 , "white" , "#FFFF00" )
 				);
 			}
 			p.add( new TagImage( "sys_images/ety_arrow.png" )
-				.withPosition( new Position( 500 , height + hight_of_line*2 ) ).withDelay( waittime_middle ) 
+				.withPosition( new Position( 500 , first_row_y + height_of_line*2 ) ).withDelay( waittime_middle ) 
 			);
 			//エントリーだけ先に表示し、 ワンテンポおいて単語の意味を表示する
 			p.add( new TagImage( "sys_images/ety_box.png" ).withLabel( "^"+word.getEntry() + "^ : " + word.getMeaning() )
-					.withPosition( new Position( 500 , height + hight_of_line*3 ) ).withDelay( waittime_middle ) 
+					.withPosition( new Position( 500 , first_row_y + height_of_line*3 ) ).withDelay( waittime_middle ) 
 					.withFont( 56 , "white" , "#FFFF00" )
 			);
 			p.add( new TagImage( "sys_images/ety_box.png" )
-					.withPosition( new Position( 500 , height + hight_of_line*3 ) ).withDelay( waittime_middle ) 
+					.withPosition( new Position( 500 , first_row_y + height_of_line*3 ) ).withDelay( waittime_middle ) 
 			);
 			
 			p.add( new TagText( "^"+word.getEntry() + "^ : " + word.getMeaning() )
-					.withPosition( new Position( 500 , height + hight_of_line*3 ) ).withDelay( waittime_middle ) 
+					.withPosition( new Position( 500 , first_row_y + height_of_line*3 ) ).withDelay( waittime_middle ) 
 					.withFont( 56 , "white" , "#FFFF00" )
 			);
 		}
