@@ -125,7 +125,7 @@ public class Shadowing2Generator : DataGenerator
 
 			// The button column reuses SENTENCE_Y (800) as its x coordinate, and btn_y walks down
 			// from 100 below.
-			int yy = SENTENCE_Y;
+			int btn_x = SENTENCE_Y;
 			int btn_y = 100;
 			int gap = 115;
 			int btn_height = 55;
@@ -140,7 +140,7 @@ public class Shadowing2Generator : DataGenerator
 			string filename_all = "ALL-" + DataGenerator.toEnglishOnlyFileName(menu.getTitle()) + "-" + today + ".mp3";
 
 			p1.add(new TagImage("tongtrans/recording4.spr,0")
-					.withPosition(new Position(yy, btn_y))
+					.withPosition(new Position(btn_x, btn_y))
 					.withLayer(LAYER_BUTTONS)
 					.withClickMedia(menuItem.getAudio())
 					.withExtension(new Extension(ExtensionType.RECORD_LISTEN)));
@@ -149,25 +149,25 @@ public class Shadowing2Generator : DataGenerator
 			// play (575) and +115 for save (690).
 			btn_y = btn_y + gap + btn_height;
 			p1.add(new TagImage("tongtrans/recording4.spr,4")
-					.withPosition(new Position(yy, btn_y))
+					.withPosition(new Position(btn_x, btn_y))
 					.withLayer(LAYER_BUTTONS)
 					.withClickPage(p2.getName())
 					.withExtension(new Extension(ExtensionType.RECORD_SHADOWING))
 					);
 			// The shadowing button position is kept so every round's number image is drawn over
 			// it, 40 lower.
-			shadowing_btn_x = yy;
+			shadowing_btn_x = btn_x;
 			shadowing_btn_y = btn_y;
 			
 			btn_y = btn_y + gap + btn_height;
 			p1.add(new TagImage("tongtrans/recording4.spr,1")
-					.withPosition(new Position(yy, btn_y))
+					.withPosition(new Position(btn_x, btn_y))
 					.withLayer(LAYER_BUTTONS)
 					.withExtension(new Extension(ExtensionType.RECORD_START))
 					);
 			btn_y = btn_y + gap + 20;
 			p1.add(new TagImage("tongtrans/recording4.spr,2")
-					.withPosition(new Position(yy, btn_y))
+					.withPosition(new Position(btn_x, btn_y))
 					.withLayer(LAYER_BUTTONS)
 					.withExtension(new Extension(ExtensionType.RECORD_PLAY))
 					);
@@ -175,7 +175,7 @@ public class Shadowing2Generator : DataGenerator
 			{
 				btn_y += gap;
 				tagImage = new TagImage("tongtrans/recording4.spr,3")
-						.withPosition(new Position(yy, btn_y))
+						.withPosition(new Position(btn_x, btn_y))
 						.withLayer(LAYER_BUTTONS);
 				tagImage.withClickMedia("sys_audios/effect_click.mp3");
 				tagImage.withClickPage(new NextPage(p4.getName()));
