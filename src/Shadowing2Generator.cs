@@ -244,9 +244,9 @@ public class Shadowing2Generator : DataGenerator
 			// Rounds are capped at 3 because the number sprite frames used are 5..7 (4+n); a value
 			// of 0 or below makes no rounds.
 			int maxShadowingCnt = System.Math.Min(options.getMaxShadowingCnt(), 3);
-			for (int nn=1; nn<=maxShadowingCnt; nn++)
+			for (int round=1; round<=maxShadowingCnt; round++)
 			{
-				tagDorlebex.addAll(makeListenAndSpeak(seq, lastSeq, nn, maxShadowingCnt, menuItem, ID_MAIN_START, p3.getName(),
+				tagDorlebex.addAll(makeListenAndSpeak(seq, lastSeq, round, maxShadowingCnt, menuItem, ID_MAIN_START, p3.getName(),
 						shadowing_btn_x, shadowing_btn_y
 						));
 			}
@@ -285,7 +285,7 @@ public class Shadowing2Generator : DataGenerator
 		TagPage listenPage = new TagPage(getPageid(seq, lastSeq, ID_MAIN_LISTEN(n)));
 		TagPage speakPage = new TagPage(getPageid(seq, lastSeq, ID_MAIN_RECORD(n)));
 		TagSound tagSound = null;
-		TagImage num = null;
+		TagImage numberImage = null;
 
 		listenPage.setAutoPile(true);
 		listenPage.addDelete((n == 1) ? first_deleting_id : ID_MAIN_RECORD(n - 1));
@@ -294,10 +294,10 @@ public class Shadowing2Generator : DataGenerator
 		listenPage.addDelete(SID_AUDIO);
 		listenPage.addDelete(SID_SHADOW_NUM);
 		// The frame index is 4+n, so rounds 1..3 show sprite frames 5..7.
-		num = new TagImage("tongtrans/recording4.spr," + (4+n))
+		numberImage = new TagImage("tongtrans/recording4.spr," + (4+n))
 				.withPosition(shadowing_btn_x, shadowing_btn_y +40).withLayer(LAYER_BUTTONS);
-		num.setID(SID_SHADOW_NUM);
-		listenPage.add(num);
+		numberImage.setID(SID_SHADOW_NUM);
+		listenPage.add(numberImage);
 		Delay delayBeforPlayback = null;
 		// In SILENT mode an effect sound is played and the item audio is delayed by SPEAK_Y (500)
 		// ms. In the other modes delayBeforPlayback stays null.
