@@ -144,7 +144,7 @@ public class Talkset1Generator : DataGenerator
         tagBtnRetry.withClickPage(getPageid(SUBID_TITLEBAR, chapteridx, 0));
         lastPage.add(tagBtnRetry);
         TagImage tagBtnNextFinal = new TagImage("tongtrans/finishbutton.png");
-        tagBtnNextFinal.withPosition(new Position(NEXT_BUTTON_X, 920));
+        tagBtnNextFinal.withPosition(new Position(NEXT_BUTTON_X, NEXT_BUTTON_Y));
         tagBtnNextFinal.withClickMedia("sys_audios/effect_click.mp3");
         tagBtnNextFinal.withLayer(LAYER_BUTTONS);
         tagBtnNextFinal.withDelay(500*options.getShortRate());
@@ -215,7 +215,7 @@ public class Talkset1Generator : DataGenerator
 		if (lastTitleBar_seq != null && seq < lastTitleBar_seq)
 		{
             tagImage = new TagImage("tongtrans/nextbutton.png");
-            tagImage.withPosition(new Position(NEXT_BUTTON_X, 920));
+            tagImage.withPosition(new Position(NEXT_BUTTON_X, NEXT_BUTTON_Y));
             tagImage.withClickMedia("sys_audios/effect_click.mp3");
             tagImage.withLayer(LAYER_BUTTONS);
             tagImage.withDelay(500*options.getShortRate());
@@ -225,7 +225,7 @@ public class Talkset1Generator : DataGenerator
 		if (seq > 1)
 		{
             tagImage = new TagImage("tongtrans/prevbutton.png");
-            tagImage.withPosition(new Position(PREV_BUTTON_X, 920));
+            tagImage.withPosition(new Position(PREV_BUTTON_X, PREV_BUTTON_Y));
             tagImage.withClickMedia("sys_audios/effect_click.mp3");
             tagImage.withLayer(LAYER_BUTTONS);
             tagImage.withDelay(500*options.getShortRate());
