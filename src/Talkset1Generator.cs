@@ -327,15 +327,15 @@ public class Talkset1Generator : DataGenerator
 	}
 	private void addSentences(TagPage tagPage, MenuItem menuItem, List<string> sentences, TalkBoxResult talkBoxResult)
 	{
-		TagImage icon = (new TagImage(menuItem.getImage())).withPosition(talkBoxResult.isLeft() ? LEFT_ICON_X : RIGHT_ICON_X, getIconY(talkBoxResult.lineIdx)).withAlign(talkBoxResult.isLeft() ? Halign.RIGHT : Halign.LEFT, Valign.TOP);
-		icon.setID(SID_SLIDE(talkBoxResult.getSlideIdx()));
-		icon.setLayer(LAYER_ICON);
-		tagPage.add(icon);
+		TagImage tagImage = (new TagImage(menuItem.getImage())).withPosition(talkBoxResult.isLeft() ? LEFT_ICON_X : RIGHT_ICON_X, getIconY(talkBoxResult.lineIdx)).withAlign(talkBoxResult.isLeft() ? Halign.RIGHT : Halign.LEFT, Valign.TOP);
+		tagImage.setID(SID_SLIDE(talkBoxResult.getSlideIdx()));
+		tagImage.setLayer(LAYER_ICON);
+		tagPage.add(tagImage);
 
-		icon = (new TagImage(getSentenceBg(sentences, talkBoxResult))).withPosition(talkBoxResult.isLeft() ? LEFT_ICON_X : RIGHT_ICON_X, getSentenceBgY(talkBoxResult.lineIdx)).withAlign(talkBoxResult.isLeft() ? Halign.LEFT : Halign.RIGHT, Valign.TOP);
-		icon.setID(SID_SLIDE(talkBoxResult.getSlideIdx()));
-		icon.setLayer(LAYER_SENTENCE);
-		tagPage.add(icon);
+		tagImage = (new TagImage(getSentenceBg(sentences, talkBoxResult))).withPosition(talkBoxResult.isLeft() ? LEFT_ICON_X : RIGHT_ICON_X, getSentenceBgY(talkBoxResult.lineIdx)).withAlign(talkBoxResult.isLeft() ? Halign.LEFT : Halign.RIGHT, Valign.TOP);
+		tagImage.setID(SID_SLIDE(talkBoxResult.getSlideIdx()));
+		tagImage.setLayer(LAYER_SENTENCE);
+		tagPage.add(tagImage);
 		for (int i = 0; i < sentences.Count; i++)
 		{
 			string sentence = sentences[i];
