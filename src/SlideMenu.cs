@@ -152,19 +152,19 @@ public class SlideMenu : MonoBehaviour, Pagable, JEffectListener
 		}
 		if (num == 1)
 		{
-			Btn_viewgreen.SetActive(value: true);
+			Btn_viewgreen.SetActive(true);
 		}
 		else
 		{
-			Btn_viewgreen.SetActive(value: false);
+			Btn_viewgreen.SetActive(false);
 		}
 		if (num == 2)
 		{
-			Btn_viewgreen2.SetActive(value: true);
+			Btn_viewgreen2.SetActive(true);
 		}
 		else
 		{
-			Btn_viewgreen2.SetActive(value: false);
+			Btn_viewgreen2.SetActive(false);
 		}
 	}
 
@@ -181,11 +181,11 @@ public class SlideMenu : MonoBehaviour, Pagable, JEffectListener
 			{
 				if (i == pageCtrl.getCurPage())
 				{
-					obj.ShowTitle(b: true);
+					obj.ShowTitle(true);
 				}
 				else
 				{
-					obj.ShowTitle(b: false);
+					obj.ShowTitle(false);
 				}
 			}
 		}
@@ -199,10 +199,10 @@ public class SlideMenu : MonoBehaviour, Pagable, JEffectListener
 	{
 		// Everything page-dependent is hidden while a swipe is in progress so it is never shown
 		// for a page the user is leaving.
-		ButtonLeft.gameObject.SetActive(value: false);
-		ButtonRight.gameObject.SetActive(value: false);
-		Btn_viewgreen.SetActive(value: false);
-		Btn_viewgreen2.SetActive(value: false);
+		ButtonLeft.gameObject.SetActive(false);
+		ButtonRight.gameObject.SetActive(false);
+		Btn_viewgreen.SetActive(false);
+		Btn_viewgreen2.SetActive(false);
 		yield return new WaitWhile(() => pageCtrl.Moving);
 
 		StartCoroutine(WaitPageMove());
@@ -213,10 +213,10 @@ public class SlideMenu : MonoBehaviour, Pagable, JEffectListener
 		// Stops the move/stop coroutines before clear() destroys the slides they touch.
 		StopAllCoroutines();
 		clear();
-		Screenton<ScreenMain>.Instance.Btn_okgreen.SetActive(value: false);
-		Btn_viewgreen.SetActive(value: false);
-		Btn_viewgreen2.SetActive(value: false);
-		BackButton.SetActive(value: false);
+		Screenton<ScreenMain>.Instance.Btn_okgreen.SetActive(false);
+		Btn_viewgreen.SetActive(false);
+		Btn_viewgreen2.SetActive(false);
+		BackButton.SetActive(false);
 		// Post-increment: memory cleanup is skipped on the first disable and runs on every later
 		// one; a ushort counter wraps to 0 after 65535.
 		ushort num = activatedCount;
@@ -239,8 +239,8 @@ public class SlideMenu : MonoBehaviour, Pagable, JEffectListener
 		// Arrows sit 50 units in from each screen edge, vertically centred.
 		Util.SetLocalPosition(ButtonLeft.transform, ButtonLeft.sizeDelta.x / 2f + 50f, pos);
 		Util.SetLocalPosition(ButtonRight.transform, Singleton<JContext>.Instance.width() - ButtonRight.sizeDelta.x / 2f - 50f, pos);
-		ButtonLeft.gameObject.SetActive(value: false);
-		ButtonRight.gameObject.SetActive(value: false);
+		ButtonLeft.gameObject.SetActive(false);
+		ButtonRight.gameObject.SetActive(false);
 	}
 
 	/// <summary>
@@ -335,7 +335,7 @@ public class SlideMenu : MonoBehaviour, Pagable, JEffectListener
 
 	public void drawSprite()
 	{
-		Util.DrawObject(background, b: true);
+		Util.DrawObject(background, true);
 		// No current page means the menu is empty, and only the background is drawn.
 		if (getCurrentMenu() == null)
 		{

@@ -134,7 +134,7 @@ public class SlideMenuItemObject : MonoBehaviour
 		{
 			if (menuItem.getTitle() != null)
 			{
-				Title.gameObject.SetActive(value: true);
+				Title.gameObject.SetActive(true);
 				Util.SetLocalPosition(Title.transform, 90f, 600f);
 				Title.color = JColor.WHITE;
 				Title.fontSize = 60;
@@ -143,19 +143,19 @@ public class SlideMenuItemObject : MonoBehaviour
 			}
 			else
 			{
-				Title.gameObject.SetActive(value: false);
+				Title.gameObject.SetActive(false);
 			}
 		}
 		if (menuItem.haveYoutube())
 		{
-			YoutubePlay.gameObject.SetActive(value: true);
+			YoutubePlay.gameObject.SetActive(true);
 			// Placed at the screen-size corner, i.e. the far top right in the layout's
 			// coordinates.
 			Util.SetLocalPosition(YoutubePlay.transform, Singleton<JContext>.Instance.width(), Singleton<JContext>.Instance.height());
 		}
 		else
 		{
-			YoutubePlay.gameObject.SetActive(value: false);
+			YoutubePlay.gameObject.SetActive(false);
 		}
 	}
 
@@ -196,7 +196,7 @@ public class SlideMenuItemObject : MonoBehaviour
 	{
 		if (showTitle)
 		{
-			TitleBG.gameObject.SetActive(value: true);
+			TitleBG.gameObject.SetActive(true);
 			TitleBG.sprite = background;
 			TitleBG.rectTransform.sizeDelta = new Vector2(Singleton<JContext>.Instance.width(), 140f);
 			// Centres the 140-high title bar vertically; on a 720-high screen the gap is
@@ -277,11 +277,11 @@ public class SlideMenuItemObject : MonoBehaviour
 			{
 				if (TitleBG != null)
 				{
-					TitleBG.gameObject.SetActive(value: true);
+					TitleBG.gameObject.SetActive(true);
 				}
 				if (Title != null)
 				{
-					Title.gameObject.SetActive(value: true);
+					Title.gameObject.SetActive(true);
 					Util.SetLocalPosition(Title.transform, 90f, 600f);
 					// Slides the title from x 90 to x 60.
 					Singleton<EffectManager>.Instance.AddEffect<MoveEffect>(Title.gameObject).Init(EFFECT_SHOW, 60f, 600f, 2f, -0.05f);
@@ -291,11 +291,11 @@ public class SlideMenuItemObject : MonoBehaviour
 			{
 				if (TitleBG != null)
 				{
-					TitleBG.gameObject.SetActive(value: false);
+					TitleBG.gameObject.SetActive(false);
 				}
 				if (Title != null)
 				{
-					Title.gameObject.SetActive(value: false);
+					Title.gameObject.SetActive(false);
 				}
 			}
 		}
@@ -332,12 +332,12 @@ public class SlideMenuItemObject : MonoBehaviour
 		loadedFromData = true;
 		if (!string.IsNullOrEmpty(menuItem.getImage()))
 		{
-			BG.gameObject.SetActive(value: true);
+			BG.gameObject.SetActive(true);
 			BG.SetSprite(menuItem.getImage());
 		}
 		else
 		{
-			BG.gameObject.SetActive(value: false);
+			BG.gameObject.SetActive(false);
 		}
 		setTitleBackground(loadData.titleBackground);
 		// Text is composed only when both the name and the text are non-blank.
