@@ -114,7 +114,7 @@ public class SlideMenu : MonoBehaviour, Pagable, JEffectListener
 	/// </summary>
 	private void SetViewGreen()
 	{
-		int num = 0;
+		int linkButton = 0;
 		if (Btn_viewgreen == null)
 		{
 			// Find returns null when the child is absent, so .gameObject throws before the null
@@ -138,19 +138,19 @@ public class SlideMenu : MonoBehaviour, Pagable, JEffectListener
 			MenuItem menuItem = getCurrentMenu().getMenuItem();
 			if (menuItem != null && (menuItem.getMenuType() == MenuType.WEBAPP || menuItem.getMenuType() == MenuType.URL) && StringUtils.isValid(menuItem.getMenuKeyString()))
 			{
-				num = 1;
+				linkButton = 1;
 			}
 			if (menuItem != null && menuItem.getMenuKey() != null)
 			{
 				Debug.Log("menuItem.getMenuKey()=" + menuItem.getMenuKey().getValue());
 			}
 			// Can only become 2 after being 1, so the two buttons are never shown together.
-			if (num == 1 && menuItem.getMenuKey() != null && menuItem.getMenuKey().getValue().StartsWith("https://www.vocabtool.example/tools.php/wordinput"))
+			if (linkButton == 1 && menuItem.getMenuKey() != null && menuItem.getMenuKey().getValue().StartsWith("https://www.vocabtool.example/tools.php/wordinput"))
 			{
-				num = 2;
+				linkButton = 2;
 			}
 		}
-		if (num == 1)
+		if (linkButton == 1)
 		{
 			Btn_viewgreen.SetActive(true);
 		}
@@ -158,7 +158,7 @@ public class SlideMenu : MonoBehaviour, Pagable, JEffectListener
 		{
 			Btn_viewgreen.SetActive(false);
 		}
-		if (num == 2)
+		if (linkButton == 2)
 		{
 			Btn_viewgreen2.SetActive(true);
 		}
@@ -219,9 +219,9 @@ public class SlideMenu : MonoBehaviour, Pagable, JEffectListener
 		BackButton.SetActive(false);
 		// Post-increment: memory cleanup is skipped on the first disable and runs on every later
 		// one; a ushort counter wraps to 0 after 65535.
-		ushort num = activatedCount;
-		activatedCount = (ushort)(num + 1);
-		if (num > 0)
+		ushort previousCount = activatedCount;
+		activatedCount = (ushort)(previousCount + 1);
+		if (previousCount > 0)
 		{
 			Util.CleanMemory();
 		}
@@ -235,10 +235,10 @@ public class SlideMenu : MonoBehaviour, Pagable, JEffectListener
 		xstart = 755;
 		ygap = 90;
 		ystart = 193;
-		float pos = (int)(Singleton<JContext>.Instance.height() / 2f);
+		float centerY = (int)(Singleton<JContext>.Instance.height() / 2f);
 		// Arrows sit 50 units in from each screen edge, vertically centred.
-		Util.SetLocalPosition(ButtonLeft.transform, ButtonLeft.sizeDelta.x / 2f + 50f, pos);
-		Util.SetLocalPosition(ButtonRight.transform, Singleton<JContext>.Instance.width() - ButtonRight.sizeDelta.x / 2f - 50f, pos);
+		Util.SetLocalPosition(ButtonLeft.transform, ButtonLeft.sizeDelta.x / 2f + 50f, centerY);
+		Util.SetLocalPosition(ButtonRight.transform, Singleton<JContext>.Instance.width() - ButtonRight.sizeDelta.x / 2f - 50f, centerY);
 		ButtonLeft.gameObject.SetActive(false);
 		ButtonRight.gameObject.SetActive(false);
 	}
@@ -263,9 +263,9 @@ public class SlideMenu : MonoBehaviour, Pagable, JEffectListener
 			list.Add(box);
 			if (list.Count > 1)
 			{
-				SlideMenuItemObject slideMenuItemObject = list[list.Count - 2];
-				slideMenuItemObject.setNext(box);
-				box.setPrevious(slideMenuItemObject);
+				SlideMenuItemObject previousLast = list[list.Count - 2];
+				previousLast.setNext(box);
+				box.setPrevious(previousLast);
 			}
 		}
 	}
