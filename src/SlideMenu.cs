@@ -387,7 +387,7 @@ public class SlideMenu : MonoBehaviour, Pagable, JEffectListener
 	/// </summary>
 	public bool onEffectStop(JEffect effect, string command)
 	{
-		if (effect.getName().Equals("slide_move"))
+		if (effect.getName().Equals(MOVE_EFFECT_NAME))
 		{
 			for (int i = 0; i < getMenuSize(); i++)
 			{
