@@ -135,7 +135,7 @@ public class SlideMenuItemObject : MonoBehaviour
 			if (menuItem.getTitle() != null)
 			{
 				Title.gameObject.SetActive(true);
-				Util.SetLocalPosition(Title.transform, 90f, 600f);
+				Util.SetLocalPosition(Title.transform, title_x0, title_y0);
 				Title.color = JColor.WHITE;
 				Title.fontSize = 60;
 				Title.alignment = TextAnchor.MiddleLeft;
@@ -198,10 +198,10 @@ public class SlideMenuItemObject : MonoBehaviour
 		{
 			TitleBG.gameObject.SetActive(true);
 			TitleBG.sprite = background;
-			TitleBG.rectTransform.sizeDelta = new Vector2(Singleton<JContext>.Instance.width(), 140f);
+			TitleBG.rectTransform.sizeDelta = new Vector2(Singleton<JContext>.Instance.width(), titlebg_height);
 			// Centres the 140-high title bar vertically; on a 720-high screen the gap is
 			// (720-140)/2 = 290.
-			titleBG_ygap = (Singleton<JContext>.Instance.height() - 140f) / 2f;
+			titleBG_ygap = (Singleton<JContext>.Instance.height() - titlebg_height) / 2f;
 		}
 	}
 
@@ -282,9 +282,9 @@ public class SlideMenuItemObject : MonoBehaviour
 				if (Title != null)
 				{
 					Title.gameObject.SetActive(true);
-					Util.SetLocalPosition(Title.transform, 90f, 600f);
+					Util.SetLocalPosition(Title.transform, title_x0, title_y0);
 					// Slides the title from x 90 to x 60.
-					Singleton<EffectManager>.Instance.AddEffect<MoveEffect>(Title.gameObject).Init(EFFECT_SHOW, 60f, 600f, 2f, -0.05f);
+					Singleton<EffectManager>.Instance.AddEffect<MoveEffect>(Title.gameObject).Init(EFFECT_SHOW, title_x1, title_y1, 2f, -0.05f);
 				}
 			}
 			else
