@@ -207,16 +207,16 @@ public class SlideMenuItemObject : MonoBehaviour
 
 	public void setImageText(string text, string styles, int? version, string imageName)
 	{
-		SlideStyles obj = new SlideStyles(styles);
-		if (obj.getNewLine().Equals("<br/>"))
+		SlideStyles slideStyles = new SlideStyles(styles);
+		if (slideStyles.getNewLine().Equals("<br/>"))
 		{
-			text = StringUtils.replaceAll(text, "<br>", obj.getNewLine());
+			text = StringUtils.replaceAll(text, "<br>", slideStyles.getNewLine());
 		}
 		// Strips the file extension because Resources.Load takes paths without one, so "bg.png"
 		// loads "bg".
-		int num = obj.getTextBg().LastIndexOf('.');
-		Sprite background = Resources.Load<Sprite>((num != -1) ? obj.getTextBg().Substring(0, num) : obj.getTextBg());
-		ImageComposeResult imageComposeResult = ImageComposeUtils.compose(TextImage, version, background, text, obj);
+		int dotIndex = slideStyles.getTextBg().LastIndexOf('.');
+		Sprite background = Resources.Load<Sprite>((dotIndex != -1) ? slideStyles.getTextBg().Substring(0, dotIndex) : slideStyles.getTextBg());
+		ImageComposeResult imageComposeResult = ImageComposeUtils.compose(TextImage, version, background, text, slideStyles);
 		if (imageComposeResult == null)
 		{
 			return;
@@ -230,18 +230,18 @@ public class SlideMenuItemObject : MonoBehaviour
 			// alignment.
 			if (AppComm.isRcmManList(text))
 			{
-				obj.setValign(Valign.TOP);
+				slideStyles.setValign(Valign.TOP);
 				textImage_ygap = 120f;
 				return;
 			}
-			if (obj.getValign() == Valign.TOP)
+			if (slideStyles.getValign() == Valign.TOP)
 			{
 				// Sets a negative gap that lifts the image so its top edge touches the screen top;
 				// on a 720 screen with a 400-high image this gives 200 - 360 = -160.
 				textImage_ygap = TextImage.rectTransform.sizeDelta.y / 2f - Singleton<JContext>.Instance.height() / 2f;
 				return;
 			}
-			if (obj.getValign() == Valign.BOTTOM)
+			if (slideStyles.getValign() == Valign.BOTTOM)
 			{
 				textImage_ygap = Singleton<JContext>.Instance.height() / 2f - TextImage.rectTransform.sizeDelta.y / 2f;
 				if (showTitle)
@@ -251,7 +251,7 @@ public class SlideMenuItemObject : MonoBehaviour
 				}
 				return;
 			}
-			if (obj.getValign() == Valign.MIDDLE)
+			if (slideStyles.getValign() == Valign.MIDDLE)
 			{
 				if (showTitle)
 				{
@@ -269,11 +269,11 @@ public class SlideMenuItemObject : MonoBehaviour
 		}
 	}
 
-	public void ShowTitle(bool b)
+	public void ShowTitle(bool show)
 	{
 		if (showTitle)
 		{
-			if (b)
+			if (show)
 			{
 				if (TitleBG != null)
 				{
