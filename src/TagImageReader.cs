@@ -74,7 +74,7 @@ public class TagImageReader : TagReader
         if (clickable != null) tag.setClickable(clickable);
         if (clickSetvar != null) tag.setClickSetVars(clickSetvar);
         // Only true is passed on, so a missing or false SELECTED keeps the tag default.
-        if (selected == true) tag.setSelected(selected);
+        if (selected) tag.setSelected(selected);
         if (delay != null) tag.setDelay(delay);
         if (extension != null) tag.setExtension(extension);
         if (imageInputMode != null) tag.setInputMode(imageInputMode);
