@@ -551,62 +551,62 @@ public class TagImageObject : TagObject, JEffectListener
 
 		if(tagImage.getEffectList() != null)
 		{
-			foreach(Effect tagSprite in tagImage.getEffectList())
+			foreach(Effect effect in tagImage.getEffectList())
 			{
-				if(tagSprite!=null)
+				if(effect!=null)
 				{
-					if(tagSprite.equals(EffectType.BUTTON))
+					if(effect.equals(EffectType.BUTTON))
 					{
 						isEffectButton = true;
 					}
                     
-                    if(tagSprite.equals(EffectType.BLINK))
+                    if(effect.equals(EffectType.BLINK))
                     {
                         // Blink runs with fixed arguments 20, 60 and 30, whatever parameters the
                         // tag gives.
                         Singleton<EffectManager>.Instance.AddEffect<BlinkEffect>(gameObject).Init(EFFECT_NAME_BLINK, 20, 60, 30);
                     }
 
-                    if(tagSprite.equals(EffectType.SHUTTLE))
+                    if(effect.equals(EffectType.SHUTTLE))
                     {
                         isEffectShuttle = true;
                         // Param indexes start at 1. Speed falls back to 1 when unparsable.
-                        shuttle_paramx = SignedFloat.parse(tagSprite.getParam(1));
-                        shuttle_paramy = SignedFloat.parse(tagSprite.getParam(2));
-                        shuttle_speed = StringUtils.parseInt(tagSprite.getParam(3), 1);
+                        shuttle_paramx = SignedFloat.parse(effect.getParam(1));
+                        shuttle_paramy = SignedFloat.parse(effect.getParam(2));
+                        shuttle_speed = StringUtils.parseInt(effect.getParam(3), 1);
                     }
 
-                    if(tagSprite.equals(EffectType.FRAME_ANI))
+                    if(effect.equals(EffectType.FRAME_ANI))
                     {
                         isEffectAnimation = true;
-                        animation_motion = StringUtils.parseInt(tagSprite.getParam(1), 0);
-                        animation_frame_speed = StringUtils.parseFloat(tagSprite.getParam(2), 1f);
-                        animation_loop_cnt = StringUtils.parseInt(tagSprite.getParam(3), 10);
-                        animation_wait = StringUtils.parseInt(tagSprite.getParam(4), 0);
+                        animation_motion = StringUtils.parseInt(effect.getParam(1), 0);
+                        animation_frame_speed = StringUtils.parseFloat(effect.getParam(2), 1f);
+                        animation_loop_cnt = StringUtils.parseInt(effect.getParam(3), 10);
+                        animation_wait = StringUtils.parseInt(effect.getParam(4), 0);
 
                         Singleton<SpriteManager>.Instance.SetMotion(Image, animation_motion);
                         Singleton<EffectManager>.Instance.AddEffect<FrameLoopEffect>(Image.gameObject).Init("frame", animation_frame_speed, animation_loop_cnt, animation_wait);
                     }
 
-                    if(tagSprite.equals(EffectType.SHUTTLE))
+                    if(effect.equals(EffectType.SHUTTLE))
                     {
                         isEffectShuttle = true;
-                        shuttle_paramx = SignedFloat.parse(tagSprite.getParam(1));
-                        shuttle_paramy = SignedFloat.parse(tagSprite.getParam(2));
-                        shuttle_speed = StringUtils.parseInt(tagSprite.getParam(3), 1);
+                        shuttle_paramx = SignedFloat.parse(effect.getParam(1));
+                        shuttle_paramy = SignedFloat.parse(effect.getParam(2));
+                        shuttle_speed = StringUtils.parseInt(effect.getParam(3), 1);
                     }
 
-					if(tagSprite.equals(EffectType.MOVE_FROM))
+					if(effect.equals(EffectType.MOVE_FROM))
 					{
 						// move_from jumps to the computed start now and animates back to the
 						// laid-out spot. This must follow SetLocalPosition above, or the end point
 						// would be wrong.
-						SignedFloat from_x = SignedFloat.parse(tagSprite.getParam(1));
-						SignedFloat from_y = SignedFloat.parse(tagSprite.getParam(2));
-						int time = StringUtils.parseInt(tagSprite.getParam(3), 1);
+						SignedFloat from_x = SignedFloat.parse(effect.getParam(1));
+						SignedFloat from_y = SignedFloat.parse(effect.getParam(2));
+						int time = StringUtils.parseInt(effect.getParam(3), 1);
 						// Params 1 to 4 are x, y, time and delay. Time defaults to 1 and delay to
 						// 0.
-						float delay = StringUtils.parseFlo(tagSprite.getParam(4), 0);
+						float delay = StringUtils.parseFlo(effect.getParam(4), 0);
 
 						if(from_x!=null && from_y!=null)
 						{
@@ -621,13 +621,13 @@ public class TagImageObject : TagObject, JEffectListener
 						}
 					}
 
-					if(tagSprite.equals(EffectType.ZOOM_MOVE_FROM))
+					if(effect.equals(EffectType.ZOOM_MOVE_FROM))
 					{
-						SignedFloat from_x = SignedFloat.parse(tagSprite.getParam(1));
-						SignedFloat from_y = SignedFloat.parse(tagSprite.getParam(2));
-                        SignedFloat from_scalex = SignedFloat.parse(tagSprite.getParam(3));
-						SignedFloat from_scaley = SignedFloat.parse(tagSprite.getParam(4));
-						int time = StringUtils.parseInt(tagSprite.getParam(5), 1);
+						SignedFloat from_x = SignedFloat.parse(effect.getParam(1));
+						SignedFloat from_y = SignedFloat.parse(effect.getParam(2));
+                        SignedFloat from_scalex = SignedFloat.parse(effect.getParam(3));
+						SignedFloat from_scaley = SignedFloat.parse(effect.getParam(4));
+						int time = StringUtils.parseInt(effect.getParam(5), 1);
 
 						// Only x and y are needed; a missing scale keeps the current one.
 						if(from_x!=null && from_y!=null)
