@@ -160,13 +160,13 @@ public class TagImageObject : TagObject, JEffectListener
         Vector2 revisionPos = Vector2.zero;
         // The sprite name is split on '_' to pick a layout. For example "quiz_answer" gives
         // ["quiz","answer"], and "ety_box" gives ["ety","box"].
-        var st = sprite.name.Split('_');
+        var nameParts = sprite.name.Split('_');
 
         // quiz_good and quiz_oops are excluded from the quiz card layout and fall through to the
         // plain sprite branch.
-        bool isQuiz = (st.Length > 1) && (st[0] == "quiz") && (st[1] != "good") && (st[1] != "oops");
+        bool isQuiz = (nameParts.Length > 1) && (nameParts[0] == "quiz") && (nameParts[1] != "good") && (nameParts[1] != "oops");
 
-        bool isEty = (st.Length > 1) && (st[0] == "ety");
+        bool isEty = (nameParts.Length > 1) && (nameParts[0] == "ety");
 
         if (isQuiz)
         {
@@ -175,17 +175,17 @@ public class TagImageObject : TagObject, JEffectListener
 
             this.Image.rectTransform.sizeDelta = new Vector2(400, 80);
 
-            if (st[1] != "item")
+            if (nameParts[1] != "item")
             {
 			    // quiz_item keeps the default color. "incorrect" gets red, and every other suffix
 			    // gets green.
-			    this.Image.color = st[1] == "incorrect" ? new Color(254 / 255f, 102 / 255f, 102 / 255f) : new Color(110 / 255f, 197 / 255f, 146 / 255f);
+			    this.Image.color = nameParts[1] == "incorrect" ? new Color(254 / 255f, 102 / 255f, 102 / 255f) : new Color(110 / 255f, 197 / 255f, 146 / 255f);
             }
 
             Toggled.gameObject.SetActive(true);
             // Only quiz_answer shows the shared check mark. Every other quiz card shows its own
             // sprite as the marker at -160 on x.
-            Toggled.sprite = st[1] == "answer" ? Resources.Load<Sprite>("sys_images/quiz_correct") : sprite;
+            Toggled.sprite = nameParts[1] == "answer" ? Resources.Load<Sprite>("sys_images/quiz_correct") : sprite;
             Toggled.rectTransform.anchorMin = new Vector2(0.5f, 0.5f);
             Toggled.rectTransform.anchorMax = new Vector2(0.5f, 0.5f);
             Toggled.SetNativeSize();
@@ -196,17 +196,17 @@ public class TagImageObject : TagObject, JEffectListener
         }
         else if (isEty)
         {
-            switch (st[1])
+            switch (nameParts[1])
             {
                 case "box":
                 {
                     this.Image.sprite = null;
                     this.Image.enabled = false;
-                    ProceduralImage board = Util.MakeProceduralImage<UniformModifier>("box", out UniformModifier m1, Image.transform);
+                    ProceduralImage board = Util.MakeProceduralImage<UniformModifier>("box", out UniformModifier modifier, Image.transform);
                     board.color = new Color(37 / 255.0f, 41 / 255.0f, 53 / 255.0f);
                     board.rectTransform.sizeDelta = new Vector2(724, 110);
                     board.rectTransform.localPosition = Vector3.zero;
-                    m1.Radius = 10;
+                    modifier.Radius = 10;
                     // Only some ety cases take the tag's revision offset. "first", "left", "right"
                     // and the default case instead shift or draw relative to the current local
                     // position.
@@ -309,33 +309,33 @@ public class TagImageObject : TagObject, JEffectListener
                     // lines below copy it.
                     this.Image.color = new Color(170/255f, 170/255f, 170/255f);
                     this.Image.rectTransform.sizeDelta = new Vector2(241, 1);
-                    Image image = Util.MakeComponent<Image>("center", Image.transform);
-                    image.sprite = Resources.Load<Sprite>("images/broken_line_V");
-                    image.type = Image.Type.Tiled;
-                    image.color = new Color(170/255f, 170/255f, 170/255f);
-                    image.rectTransform.sizeDelta = new Vector2(2, 53);
-                    image.rectTransform.localPosition = new Vector3(0, -26, 0);
+                    Image centerLine = Util.MakeComponent<Image>("center", Image.transform);
+                    centerLine.sprite = Resources.Load<Sprite>("images/broken_line_V");
+                    centerLine.type = Image.Type.Tiled;
+                    centerLine.color = new Color(170/255f, 170/255f, 170/255f);
+                    centerLine.rectTransform.sizeDelta = new Vector2(2, 53);
+                    centerLine.rectTransform.localPosition = new Vector3(0, -26, 0);
 
-                    Image image2 = Util.MakeComponent<Image>("bottom", Image.transform);
-                    image2.sprite = Resources.Load<Sprite>("images/broken_line_H");
-                    image2.type = Image.Type.Tiled;
-                    image2.color = this.Image.color;
-                    image2.rectTransform.sizeDelta = new Vector2(380, 2);
-                    image2.rectTransform.localPosition = new Vector3(0, -53, 0);
+                    Image bottomLine = Util.MakeComponent<Image>("bottom", Image.transform);
+                    bottomLine.sprite = Resources.Load<Sprite>("images/broken_line_H");
+                    bottomLine.type = Image.Type.Tiled;
+                    bottomLine.color = this.Image.color;
+                    bottomLine.rectTransform.sizeDelta = new Vector2(380, 2);
+                    bottomLine.rectTransform.localPosition = new Vector3(0, -53, 0);
 
-                    Image image3 = Util.MakeComponent<Image>("left", Image.transform);
-                    image3.sprite = Resources.Load<Sprite>("images/broken_line_V");
-                    image3.type = Image.Type.Tiled;
-                    image3.color = this.Image.color;
-                    image3.rectTransform.sizeDelta = new Vector2(1, 39);
-                    image3.rectTransform.localPosition = new Vector3(-190, -72);
+                    Image leftLine = Util.MakeComponent<Image>("left", Image.transform);
+                    leftLine.sprite = Resources.Load<Sprite>("images/broken_line_V");
+                    leftLine.type = Image.Type.Tiled;
+                    leftLine.color = this.Image.color;
+                    leftLine.rectTransform.sizeDelta = new Vector2(1, 39);
+                    leftLine.rectTransform.localPosition = new Vector3(-190, -72);
 
-                    Image image4 = Util.MakeComponent<Image>("right", Image.transform);
-                    image4.sprite = Resources.Load<Sprite>("images/broken_line_V");
-                    image4.type = Image.Type.Tiled;
-                    image4.color = this.Image.color;
-                    image4.rectTransform.sizeDelta = new Vector2(2, 39);
-                    image4.rectTransform.localPosition = new Vector3(190, -72);
+                    Image rightLine = Util.MakeComponent<Image>("right", Image.transform);
+                    rightLine.sprite = Resources.Load<Sprite>("images/broken_line_V");
+                    rightLine.type = Image.Type.Tiled;
+                    rightLine.color = this.Image.color;
+                    rightLine.rectTransform.sizeDelta = new Vector2(2, 39);
+                    rightLine.rectTransform.localPosition = new Vector3(190, -72);
                     break;
                 }
             }
@@ -371,10 +371,10 @@ public class TagImageObject : TagObject, JEffectListener
 
             // Horizontal fitting is released so the label keeps the fixed width set below, and
             // best-fit shrinks the text up to size 30 instead of widening the card.
-            var seeLayoutComponent = this.Label.GetComponents<ContentSizeFitter>();
-            for (int i = 0; i < seeLayoutComponent.Length; ++i)
+            var sizeFitters = this.Label.GetComponents<ContentSizeFitter>();
+            for (int i = 0; i < sizeFitters.Length; ++i)
             {
-                seeLayoutComponent[i].horizontalFit = ContentSizeFitter.FitMode.Unconstrained;
+                sizeFitters[i].horizontalFit = ContentSizeFitter.FitMode.Unconstrained;
             }
 
             this.Label.resizeTextForBestFit = true;
