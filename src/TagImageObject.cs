@@ -452,7 +452,7 @@ public class TagImageObject : TagObject, JEffectListener
         // min 100 gives a scale of 2, but max is compared against the unscaled sizeDelta.
         if (minHeightReal != null && minHeightReal > 0 && Image.rectTransform.sizeDelta.y < (float)minHeightReal)
         {
-            scaley = (float)minHeightReal / (float)Image.rectTransform.sizeDelta.y;
+            scaley = (float)minHeightReal / Image.rectTransform.sizeDelta.y;
 			// black_50t is resized through sizeDelta instead of scale, so its border and children
 			// do not stretch, and a later alignment uses the new size.
 			if (sprite.name == "black_50t")
@@ -466,7 +466,7 @@ public class TagImageObject : TagObject, JEffectListener
         }
         if (maxHeightReal != null && maxHeightReal > 0 && Image.rectTransform.sizeDelta.y > (float)maxHeightReal)
         {
-            scaley = (float)maxHeightReal / (float)Image.rectTransform.sizeDelta.y;
+            scaley = (float)maxHeightReal / Image.rectTransform.sizeDelta.y;
 			if (sprite.name == "black_50t")
 			{
 				this.Image.rectTransform.sizeDelta = new Vector2(this.Image.rectTransform.sizeDelta.x, this.Image.rectTransform.sizeDelta.y * scaley);
@@ -484,7 +484,7 @@ public class TagImageObject : TagObject, JEffectListener
         float scalex = 1;
         if (minWidthReal != null && minWidthReal > 0 && Image.rectTransform.sizeDelta.x < (float)minWidthReal)
         {
-            scalex = (float)minWidthReal / (float)Image.rectTransform.sizeDelta.x;
+            scalex = (float)minWidthReal / Image.rectTransform.sizeDelta.x;
 			if (sprite.name == "black_50t")
 			{
 				this.Image.rectTransform.sizeDelta = new Vector2(this.Image.rectTransform.sizeDelta.x * scalex, this.Image.rectTransform.sizeDelta.y);
@@ -496,7 +496,7 @@ public class TagImageObject : TagObject, JEffectListener
         }
         if (maxWidthReal != null && maxWidthReal > 0 && Image.rectTransform.sizeDelta.x > (float)maxWidthReal)
         {
-            scalex = (float)maxWidthReal / (float)Image.rectTransform.sizeDelta.x;
+            scalex = (float)maxWidthReal / Image.rectTransform.sizeDelta.x;
 			if (sprite.name == "black_50t")
 			{
 				this.Image.rectTransform.sizeDelta = new Vector2(this.Image.rectTransform.sizeDelta.x * scalex, this.Image.rectTransform.sizeDelta.y);
@@ -1075,7 +1075,7 @@ public class TagImageObject : TagObject, JEffectListener
                 // right buttons are then raised above it to stay clickable.
                 if (tagImage.getClickMediaSize() >= 3 && tagImage.getClickMedia(0) == "TRANSLATION")
                 {
-                    if (translated == false)
+                    if (!translated)
                     {
                         translated = true;
                         TagImageObject[] imgObjs = Array.FindAll(Screenton<ScreenLearn>.Instance.LearnObjects.GetComponentsInChildren<TagImageObject>(), 
