@@ -15,13 +15,13 @@ public static class ImageComposeUtils
 
 	private const float LINE_HEIGHT = 1.5f;
 
-	public static ImageComposeResult compose(Image target, int? version, Sprite bg, string text, SlideStyles st)
+	public static ImageComposeResult compose(Image target, int? version, Sprite bg, string text, SlideStyles style)
 	{
 		if (target == null)
 		{
 			return new ImageComposeResult(ResultCode.ERROR, null, "No image to compose the text onto.");
 		}
-		string[] lines = (text ?? "").Split(new string[1] { st.getNewLine() }, StringSplitOptions.None);
+		string[] lines = (text ?? "").Split(new string[1] { style.getNewLine() }, StringSplitOptions.None);
 		Transform child = target.transform.Find("Text");
 		Text label = (child != null) ? child.GetComponent<Text>() : null;
 		if (label == null)
@@ -42,7 +42,7 @@ public static class ImageComposeUtils
 		Vector2 area = new Vector2((longest * GLYPH_WIDTH + 2) * FONT_SIZE, (lines.Length * LINE_HEIGHT + 2) * FONT_SIZE);
 		target.rectTransform.sizeDelta = area;
 		label.rectTransform.sizeDelta = area;
-		target.gameObject.SetActive(value: true);
+		target.gameObject.SetActive(true);
 		return new ImageComposeResult(ResultCode.COMPOSED, target.gameObject, null);
 	}
 }
