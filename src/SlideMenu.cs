@@ -325,7 +325,7 @@ public class SlideMenu : MonoBehaviour, Pagable, JEffectListener
 
 	private float getSlideX(int pageIdx)
 	{
-		return (float)(pageIdx * WIDTH) + Singleton<JContext>.Instance.width() / 2f;
+		return pageIdx * WIDTH + Singleton<JContext>.Instance.width() / 2f;
 	}
 
 	private float getSlideY(int pageIdx)

@@ -535,8 +535,8 @@ public class TagImageObject : TagObject, JEffectListener
 			int borderWidth = (int) ((Image.rectTransform.sizeDelta.x * transform.localScale.x) + (int) getRealBorder(tagImage.getBorder()));
 			int borderHeight = (int) ((Image.rectTransform.sizeDelta.y * transform.localScale.y) + (int) getRealBorder(tagImage.getBorder()));
 
-			Util.SetScaleXY(White.transform, ((float)(borderWidth)) / White.rectTransform.sizeDelta.x / transform.localScale.x,
-					((float)(borderHeight)) / White.rectTransform.sizeDelta.y / transform.localScale.y);
+			Util.SetScaleXY(White.transform, borderWidth / White.rectTransform.sizeDelta.x / transform.localScale.x,
+					borderHeight / White.rectTransform.sizeDelta.y / transform.localScale.y);
 		}
 
 
